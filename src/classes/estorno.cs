@@ -1,0 +1,134 @@
+using MonitoracaoSAT.Properties;
+using System;
+using System.Collections.Generic;
+
+namespace MonitoracaoSAT.classes
+{
+    public class estorno
+    {
+        public string erro_estorno { get; set; }
+        public int Empresa = Settings.Default.SettingEmpresa;
+        comandos_sql Consulta = new comandos_sql();
+        comandos_sql sql_ = new comandos_sql();
+
+        public estorno(int cupom_)
+        {
+            erro_estorno = null;
+            string sql = null;
+
+            try
+            {
+                long ln_ret;
+                bool tem_espelho = false, tem_estorno = false;
+                List<string> arrSQL = new List<string>();
+
+                sql = "SELECT cx.record_id, cx.tipo, cx.caixa_id, cx.titulo, cx.nrocomum, cx.parcela,cx.valor,p.pedido, p.venda_dia, p.atualizou_estoque, p.n_os FROM caixa_movimento cx, pedido p " +
+                      "WHERE cx.empresa_id =" + Empresa.ToString() + " AND p.empresa_id = cx.empresa_id AND cx.uso = 14  AND modelo_nota = 22 AND cx.cupom =" + cupom_.ToString() + " AND p.uso = cx.uso AND cx.pedido=p.pedido " +
+                        "AND cx.modelo_nota = 22 ORDER BY parcela";
+                System.Data.DataTable tb = sql_.RetornaDataSet(sql).Tables[0];
+
+                //verifica se tem espelho
+                for (int i = 0; i < tb.Rows.Count; i++)
+                {
+                    if (Convert.ToInt32(tb.Rows[i]["tipo"]) == 1 && Convert.ToInt32(tb.Rows[i]["caixa_id"]) == 0)
+                    {
+                        tem_espelho = true;
+                        break;
+                    }
+                }
+
+                if (tb.Rows.Count == 0)
+                    erro_estorno = "Estorno não realizado !!! Problemas ao carregar dados da tabela Caixa Movimento !!!";
+                else
+                {
+                    sql = "UPDATE pedido SET situacao=false, caixa=false,atualizou_estoque=false,emissao='" + DateTime.Now.Date.ToString()
+                    + "',entrega='" + DateTime.Now.Date.ToString() + "',lancamento='" + DateTime.Now.Date.ToString() + "',hora='" + DateTime.Now.ToString("HH:mm")
+                    + "'WHERE empresa_id=" + Empresa.ToString() + " AND uso = 14 AND pedido=" + tb.Rows[0]["pedido"].ToString().Trim();
+                    arrSQL.Add(sql);
+
+                    sql = "UPDATE pedido_item SET atualizou_estoque=false WHERE uso=14 AND empresa_id=" + Empresa.ToString() + " AND pedido=" + tb.Rows[0]["pedido"].ToString().Trim();
+                    arrSQL.Add(sql);
+
+                    sql = "UPDATE caixa_movimento SET caixa_id=-1 WHERE modelo_nota = 22 AND empresa_id=" + Empresa.ToString() + " AND uso = 14 AND pedido="
+                        + tb.Rows[0]["pedido"].ToString().Trim();
+                    arrSQL.Add(sql);
+
+                    if ((bool)tb.Rows[0]["atualizou_estoque"])
+                    {
+                        sql = "SELECT pi.codigo, pi.quantidade, pi.atualizou_estoque FROM pedido_item pi WHERE pi.empresa_id =" + Empresa.ToString() + " AND pi.uso = 14 AND pi.status = true AND pedido =" + tb.Rows[0]["pedido"].ToString().Trim();
+                        System.Data.DataTable tb1 = sql_.RetornaDataSet(sql).Tables[0];
+
+                        if (tb1.Rows.Count == 0)
+                        {
+                            erro_estorno = "Não foi possível carregar os itens da nota !!!";
+                            throw new Exception();
+                        }
+
+                        string operador_ = "+";
+                        if (Convert.ToInt16(tb.Rows[0]["venda_dia"]) == 0)
+                            operador_ = "-";
+
+                        for (int i = 0; i < tb1.Rows.Count; i++)
+                        {
+                            if ((bool)tb1.Rows[i]["atualizou_estoque"])
+                            {
+                                sql = "UPDATE estoque SET quantidade=quantidade" + operador_ + tb1.Rows[i]["quantidade"].ToString().Replace(".", "").Replace(',', '.') + " WHERE empresa_id="
+                                + Empresa.ToString() + " AND codigo='" + tb1.Rows[i]["codigo"].ToString().Trim().Replace("'", "''") + "'";
+                                arrSQL.Add(sql);
+                            }
+                        }
+                    }
+
+                    sql = "SELECT distinct t.saldo, t.titulo, t.valor, t.record_id as id_titulo, t.nrocomum FROM titulos t, corrente c, caixa_movimento cx " +
+                        "WHERE t.empresa_id =" + Empresa.ToString() + " AND t.empresa_id = c.empresa_id AND c.nrocomum = t.nrocomum AND c.contra=false AND t.situacao = true AND cx.empresa_id = t.empresa_id AND cx.uso = 14 " +
+                        " AND modelo_nota = 22 AND cx.pedido =" + tb.Rows[0]["pedido"].ToString().Trim() + " AND cx.pedido = c.pedido AND cx.nrocomum = t.nrocomum";
+                    System.Data.DataTable tb2 = sql_.RetornaDataSet(sql).Tables[0];
+
+                    if (tb2.Rows.Count > 0)
+                    {
+                        for (int i = 0; i < tb2.Rows.Count; i++)
+                        {
+                            if (Convert.ToDouble(tb2.Rows[i]["saldo"]) < Convert.ToDouble(tb2.Rows[i]["valor"]))
+                            {
+                                tem_estorno = true;
+                                erro_estorno = "Já foi realizado baixa(s) de título(s) para esta nota !!! Favor fazer o estorno do(s) título(s) manualmente !!!";
+                                break;
+                            }
+                        }
+                    }
+
+                    if (tem_espelho)
+                    {
+                        sql = "UPDATE corrente SET status=false WHERE tipo = 1 AND empresa_id=" + Empresa.ToString() + " AND nrocomum=" + tb.Rows[0]["nrocomum"].ToString();
+                        arrSQL.Add(sql);
+                    }
+
+                    if (tb2.Rows.Count > 0 & !tem_estorno)
+                    {
+                        for (int i = 0; i < tb2.Rows.Count; i++)
+                        {
+                            sql = "UPDATE titulos SET situacao=false WHERE record_id=" + tb2.Rows[i]["id_titulo"]?.ToString();
+                            arrSQL.Add(sql);
+                        }
+
+                        sql = "UPDATE corrente SET status=false WHERE tipo != 1 AND empresa_id=" + Empresa.ToString() + " AND nrocomum=" + tb.Rows[0]["nrocomum"].ToString();
+                        arrSQL.Add(sql);
+                    }
+
+                    sql = "UPDATE ordem_servico SET situacao=5 WHERE empresa_id=" + Empresa.ToString() + " AND n_os=" + tb.Rows[0]["n_os"].ToString();
+                    arrSQL.Add(sql);
+
+                    ln_ret = Consulta.RetornaUpdate(arrSQL);
+
+                    if (!string.IsNullOrEmpty(erro_estorno))
+                        System.Windows.Forms.MessageBox.Show(erro_estorno, "Atenção!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                }
+            }
+            catch (Exception ex)
+            {
+                if (string.IsNullOrEmpty(erro_estorno))
+                    erro_estorno = ex.Message;
+            }
+        }
+    }
+}
