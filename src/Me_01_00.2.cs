@@ -10,50 +10,6 @@ namespace MonitoracaoSAT
 {
     public partial class Me_01_00 : Meus_Controles.Form_pai2
     {
-        private System.Windows.Forms.BindingSource MonitoracaoBindingSource;
-        private System.Data.DataSet dts;
-        private System.Data.DataTable monitoracao;
-        private System.Data.DataColumn gerar;
-        public Meus_Controles.Button_2 btnAcessar;
-        private System.Windows.Forms.Label lblNomeEmpresa;
-        private System.Windows.Forms.Label lblCNPJ;
-        private System.Windows.Forms.TabControl tabControl1;
-        private Meus_Controles.Grid3 grid_monitoracao;
-        private System.Windows.Forms.ToolStrip toolStrip_monitoracao;
-        public Meus_Controles.GroupBoxCustom groupBoxCustom1;
-        private System.Windows.Forms.RadioButton rbTransmitir;
-        private System.Windows.Forms.TabPage tabConfig;
-        private Meus_Controles.GroupBoxCustom gpAcessoRestrito;
-        private System.Windows.Forms.TextBox txt_senha_alterar_sistema;
-        public Meus_Controles.Button_2 btnTransmitir;
-        public Meus_Controles.TextBox_global txtCNPJ;
-        public Meus_Controles.TextBox_global txtVersaoSAT;
-        public Meus_Controles.TextBox_global txtDadosAdicionaisCupom;
-        public Meus_Controles.TextBox_global txtCodAtivacaoSAT;
-        public Meus_Controles.TextBox_global txtSerieSat;
-        public Meus_Controles.TextBox_global txtCaixaSAT;
-        public Meus_Controles.TextBox_Monetario txtAliquotaSS;
-        public System.Windows.Forms.ComboBox cbNaturezaOperacao;
-        public System.Windows.Forms.ComboBox cbIncentivoFiscal;
-        public System.Windows.Forms.PictureBox pictureBox_imagem;
-        public System.Windows.Forms.CheckBox ckImpressaoDireta;
-        public System.Windows.Forms.CheckBox rbTimer;
-        public System.Windows.Forms.NotifyIcon notifyIcon1;
-        public Meus_Controles.TextBox_global txtAssinatura;
-        private System.Windows.Forms.ComboBox cbModeloSAT;
-        public Meus_Controles.TextBox_global txtSerieEquip;
-        public Meus_Controles.TextBox_global txtEmailContador;
-        private System.Windows.Forms.ComboBox cbEmails;
-        private System.Windows.Forms.DataGridViewCheckBoxColumn selecionar;
-        private System.Windows.Forms.DataGridViewTextBoxColumn numero;
-        private System.Windows.Forms.DataGridViewTextBoxColumn nota;
-        private System.Windows.Forms.DataGridViewTextBoxColumn motivo_erro_retorno_nfe;
-        private System.Windows.Forms.DataGridViewTextBoxColumn record_id;
-        public ComboBox cbTipoImpressoraSAT;
-        public ComboBox cbImpressoras;
-        public ComboBox cbPortaImpressora;
-
-        public System.Security.Cryptography.X509Certificates.X509Certificate2 oCertificado { get; set; }
 
         /// <summary>
         /// This lists the certificates in the current user's personal store that allow digital
@@ -158,7 +114,7 @@ namespace MonitoracaoSAT
         {
             if (e.KeyCode == Keys.Return)
             {
-                btn_acessar_Click(sender, e);
+                btnAcessar_Click(sender, e);
             }
         }
 
@@ -185,14 +141,6 @@ namespace MonitoracaoSAT
             txt_senha_alterar_sistema.Focus();
         }
 
-        private MonitoracaoSAT.classes.comandos_sql ConsultaSQL;
-        public int Empresa;
-        public string StrSQL;
-        private DataTable TableDadosEmpresa;
-        private bool em_processo;
-        private DataTable dtParametros;
-        private DataTable dtEquipSAT;
-        public int modelo_sat;
         /// <summary>
         /// The typed ID must appear among the '|'-separated entries of the cnpj_cpf_autorizado
         /// setting. Empty entries are ignored, so a leading or trailing '|' is harmless. One fixed

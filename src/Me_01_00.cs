@@ -20,7 +20,6 @@ using System.Security.Policy;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using System.Drawing;
-using MonitoracaoSAT.classes.Atualizacao;
 using CrystalDecisions.Windows.Forms;
 
 using System.Security.Cryptography;

@@ -248,7 +248,7 @@ namespace MonitoracaoSAT.classes
                 }
                 catch (NpgsqlException ex)
                 {
-                    if (ex.BaseMessage.ToString().Contains("Failed to establish a connection to"))
+                    if (ex.Message.ToString().Contains("Failed to establish a connection to"))
                         throw new Exception("Ocorreu um erro de conexão!" + "\n\nComo resolver?\n\n-Tente Novamente!\n-Verifique se o cabo de rede está conectado." +
                         "\n-Verifique com seu técnico responsável se a rede de sua empresa está normal." +
                         "\n-Verifique se a Internet está funcionando normalmente com seu provedor.");

@@ -1,0 +1,10 @@
+#!/usr/bin/env bash
+# Compila tudo (programa, stand-ins e testes) e roda os testes com os serviços no ar.
+source "$(dirname "$0")/comum.sh"
+instalar
+compilar
+dotnet build "$RAIZ/tests/MonitoracaoSAT.Tests/MonitoracaoSAT.Tests.csproj" -o "$BUILD/testes" -nologo -v q
+cp "$BUILD/programa/libdllsat.so" "$BUILD/programa/libmp2032.so" "$BUILD/testes/"
+servicos
+rm -rf "$BUILD/trabalho" && mkdir -p "$BUILD/trabalho" && cd "$BUILD/trabalho"
+mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe "$BUILD/testes/MonitoracaoSAT.Tests.dll" -parallel none -noshadow

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using MonitoracaoSAT.classes;
+
+namespace MonitoracaoSAT
+{
+    /// <summary>
+    /// Extrato do CF-e SAT: mostra o texto e, ao carregar, imprime-o na Bematech MP-4200.
+    /// </summary>
+    public class Me_01_10 : Meus_Controles.Form_pai2
+    {
+        static readonly Dictionary<string, string> meiosPagamento = new Dictionary<string, string>
+        {
+            { "01", "Dinheiro" }, { "02", "Cheque" }, { "03", "Cartão de Crédito" }, { "04", "Cartão de Débito" },
+            { "05", "Crédito Loja" }, { "10", "Vale Alimentação" }, { "11", "Vale Refeição" },
+            { "12", "Vale Presente" }, { "13", "Vale Combustível" }, { "99", "Outros" }
+        };
+
+        TextBox txtExtrato;
+
+        public Me_01_10(string xml)
+        {
+            Text = "Extrato do CF-e SAT";
+            Size = new Size(460, 640);
+            StartPosition = FormStartPosition.CenterScreen;
+
+            txtExtrato = new TextBox();
+            txtExtrato.Multiline = true;
+            txtExtrato.ReadOnly = true;
+            txtExtrato.WordWrap = false;
+            txtExtrato.ScrollBars = ScrollBars.Both;
+            txtExtrato.Font = new Font(FontFamily.GenericMonospace, 9);
+            txtExtrato.Dock = DockStyle.Fill;
+            txtExtrato.Lines = MontaExtrato(xml);
+            Controls.Add(txtExtrato);
+
+            Load += Me_01_10_Load;
+        }
+
+        private string[] MontaExtrato(string xml)
+        {
+            DataSet ds = new DataSet();
+            ds.ReadXml(new StringReader(xml));
+
+            DataRow emit = ds.Tables["emit"].Rows[0];
+            DataRow ender = ds.Tables["enderEmit"].Rows[0];
+            string linha = new string('-', 48);
+
+            List<string> l = new List<string>();
+            l.Add(emit["xNome"].ToString());
+            l.Add("CNPJ: " + utilitarios.RetornaMascaraCPFCNPJ(emit["CNPJ"].ToString()) + "  IE: " + emit["IE"]);
+            l.Add(ender["xLgr"] + ", " + ender["nro"] + " - " + ender["xBairro"]);
+            l.Add(ender["xMun"] + " - CEP " + utilitarios.RetornaMascaraCep(ender["CEP"].ToString()));
+            l.Add(linha);
+            l.Add("Extrato No. " + ds.Tables["ide"].Rows[0]["nCFe"] + " do CUPOM FISCAL ELETRÔNICO - SAT");
+            l.Add(linha);
+            l.Add("#   COD DESC QTD UN VL UN R$        VL ITEM R$");
+
+            DataTable prod = ds.Tables["prod"];
+            for (int i = 0; i < prod.Rows.Count; i++)
+            {
+                DataRow p = prod.Rows[i];
+                l.Add((i + 1).ToString().PadLeft(3, '0') + " " + p["cProd"] + " " + p["xProd"]);
+                l.Add(("    " + impressoras_nao_fiscais.Valor(p["qCom"].ToString()) + " " + p["uCom"] + " X "
+                       + impressoras_nao_fiscais.Valor(p["vUnCom"].ToString())).PadRight(36)
+                      + impressoras_nao_fiscais.Valor(p["vItem"].ToString()).PadLeft(12));
+            }
+
+            l.Add(linha);
+            l.Add("TOTAL R$" + impressoras_nao_fiscais.Valor(ds.Tables["total"].Rows[0]["vCFe"].ToString()).PadLeft(40));
+
+            foreach (DataRow mp in ds.Tables["MP"].Rows)
+            {
+                string meio;
+                if (!meiosPagamento.TryGetValue(mp["cMP"].ToString(), out meio))
+                    meio = mp["cMP"].ToString();
+                l.Add(meio.PadRight(36) + impressoras_nao_fiscais.Valor(mp["vMP"].ToString()).PadLeft(12));
+            }
+
+            l.Add(linha);
+            string chave = ds.Tables["infCFe"].Rows[0]["Id"].ToString().Replace("CFe", "");
+            string chaveAgrupada = "";
+            for (int i = 0; i < chave.Length; i += 4)
+                chaveAgrupada += (i > 0 ? " " : "") + chave.Substring(i, Math.Min(4, chave.Length - i));
+            l.Add("Chave de acesso:");
+            l.Add(chaveAgrupada);
+
+            return l.ToArray();
+        }
+
+        private void Me_01_10_Load(object sender, EventArgs e)
+        {
+            impressoras_nao_fiscais.ImprimeTexto(string.Join("\n", txtExtrato.Lines) + "\n");
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace MonitoracaoSAT.classes
+{
+    public class ConfiguracoesNFe
+    {
+    }
+}

@@ -1,0 +1,261 @@
+// Stand-in for SAP Crystal Reports (CrystalDecisions.*), a report renderer that is not on NuGet.
+// Only the members MonitoracaoSAT calls: the report renders as plain text (parameters, then tables).
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Text;
+using System.Windows.Forms;
+using CrystalDecisions.Shared;
+
+namespace CrystalDecisions.Shared
+{
+    public class ParameterDiscreteValue
+    {
+        public object Value { get; set; }
+    }
+
+    public class ParameterValues : List<ParameterDiscreteValue>
+    {
+    }
+}
+
+namespace CrystalDecisions.CrystalReports.Engine
+{
+    public class ReportDocument
+    {
+        // Tabelas e parâmetros na ordem em que receberam dados pela primeira vez
+        internal readonly List<Table> tabelasUsadas = new List<Table>();
+        internal readonly List<ParameterFieldDefinition> parametrosUsados = new List<ParameterFieldDefinition>();
+
+        public Database Database { get; private set; }
+        public DataDefinition DataDefinition { get; private set; }
+        public PrintOptions PrintOptions { get; private set; }
+
+        public ReportDocument()
+        {
+            Database = new Database(this);
+            DataDefinition = new DataDefinition(this);
+            PrintOptions = new PrintOptions();
+        }
+
+        public override string ToString()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (ParameterFieldDefinition p in parametrosUsados)
+            {
+                List<string> valores = new List<string>();
+                foreach (ParameterDiscreteValue v in p.valores)
+                    valores.Add(Convert.ToString(v.Value));
+                sb.AppendLine(p.Name + "=" + String.Join(", ", valores));
+            }
+            foreach (Table t in tabelasUsadas)
+            {
+                sb.AppendLine();
+                sb.AppendLine("[" + t.Name + "]");
+                foreach (DataRow linha in t.dados.Rows)
+                {
+                    List<string> campos = new List<string>();
+                    foreach (DataColumn c in t.dados.Columns)
+                    {
+                        object valor = linha[c];
+                        byte[] bytes = valor as byte[];
+                        campos.Add(c.ColumnName + "=" + (bytes != null ? "[" + bytes.Length + " bytes]" : Convert.ToString(valor)));
+                    }
+                    sb.AppendLine(String.Join("; ", campos));
+                }
+            }
+            return sb.ToString();
+        }
+
+        public void PrintToPrinter(int nCopies, bool collated, int startPageN, int endPageN)
+        {
+            string[] linhas = ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            int proxima = 0;
+            int pagina = 1;
+
+            using (Font fonte = new Font(FontFamily.GenericMonospace, 8))
+            using (PrintDocument doc = new PrintDocument())
+            {
+                if (!String.IsNullOrEmpty(PrintOptions.PrinterName))
+                    doc.PrinterSettings.PrinterName = PrintOptions.PrinterName;
+                doc.PrinterSettings.Copies = (short)nCopies;
+                doc.PrinterSettings.Collate = collated;
+                doc.PrintPage += (s, e) =>
+                {
+                    float altura = fonte.GetHeight(e.Graphics);
+                    int porPagina = Math.Max(1, (int)(e.MarginBounds.Height / altura));
+                    // Páginas antes de startPageN (0 = desde a primeira) são puladas
+                    if (pagina == 1 && startPageN > 1)
+                    {
+                        proxima = (startPageN - 1) * porPagina;
+                        pagina = startPageN;
+                    }
+                    float y = e.MarginBounds.Top;
+                    for (int i = 0; i < porPagina && proxima < linhas.Length; i++, proxima++)
+                    {
+                        e.Graphics.DrawString(linhas[proxima], fonte, Brushes.Black, e.MarginBounds.Left, y);
+                        y += altura;
+                    }
+                    e.HasMorePages = proxima < linhas.Length && (endPageN <= 0 || pagina < endPageN);
+                    pagina++;
+                };
+                doc.Print();
+            }
+        }
+    }
+
+    public class ReportClass : ReportDocument
+    {
+    }
+
+    public class PrintOptions
+    {
+        public string PrinterName { get; set; }
+    }
+
+    public class Database
+    {
+        public Tables Tables { get; private set; }
+
+        internal Database(ReportDocument relatorio)
+        {
+            Tables = new Tables(relatorio);
+        }
+    }
+
+    public class Tables
+    {
+        private readonly ReportDocument relatorio;
+        private readonly Dictionary<string, Table> porNome = new Dictionary<string, Table>();
+
+        internal Tables(ReportDocument relatorio)
+        {
+            this.relatorio = relatorio;
+        }
+
+        public Table this[string name]
+        {
+            get
+            {
+                Table t;
+                if (!porNome.TryGetValue(name, out t))
+                {
+                    t = new Table(relatorio, name);
+                    porNome.Add(name, t);
+                }
+                return t;
+            }
+        }
+    }
+
+    public class Table
+    {
+        private readonly ReportDocument relatorio;
+        internal DataTable dados;
+
+        public string Name { get; private set; }
+
+        internal Table(ReportDocument relatorio, string name)
+        {
+            this.relatorio = relatorio;
+            Name = name;
+        }
+
+        public void SetDataSource(DataTable val)
+        {
+            // Copia os dados, como o relatório os guarda no momento da chamada
+            if (dados == null)
+                relatorio.tabelasUsadas.Add(this);
+            dados = val.Copy();
+        }
+    }
+
+    public class DataDefinition
+    {
+        public ParameterFieldDefinitions ParameterFields { get; private set; }
+
+        internal DataDefinition(ReportDocument relatorio)
+        {
+            ParameterFields = new ParameterFieldDefinitions(relatorio);
+        }
+    }
+
+    public class ParameterFieldDefinitions
+    {
+        private readonly ReportDocument relatorio;
+        private readonly Dictionary<string, ParameterFieldDefinition> porNome = new Dictionary<string, ParameterFieldDefinition>();
+
+        internal ParameterFieldDefinitions(ReportDocument relatorio)
+        {
+            this.relatorio = relatorio;
+        }
+
+        public ParameterFieldDefinition this[string fieldName]
+        {
+            get
+            {
+                ParameterFieldDefinition p;
+                if (!porNome.TryGetValue(fieldName, out p))
+                {
+                    p = new ParameterFieldDefinition(relatorio, fieldName);
+                    porNome.Add(fieldName, p);
+                }
+                return p;
+            }
+        }
+    }
+
+    public class ParameterFieldDefinition
+    {
+        private readonly ReportDocument relatorio;
+        internal ParameterValues valores;
+
+        public string Name { get; private set; }
+
+        internal ParameterFieldDefinition(ReportDocument relatorio, string name)
+        {
+            this.relatorio = relatorio;
+            Name = name;
+        }
+
+        public void ApplyCurrentValues(ParameterValues currentValues)
+        {
+            if (valores == null)
+                relatorio.parametrosUsados.Add(this);
+            valores = currentValues;
+        }
+    }
+}
+
+namespace CrystalDecisions.Windows.Forms
+{
+    public class CrystalReportViewer : UserControl
+    {
+        private readonly TextBox texto = new TextBox();
+        private object reportSource;
+
+        public CrystalReportViewer()
+        {
+            texto.Multiline = true;
+            texto.ReadOnly = true;
+            texto.WordWrap = false;
+            texto.ScrollBars = ScrollBars.Both;
+            texto.Dock = DockStyle.Fill;
+            texto.Font = new Font(FontFamily.GenericMonospace, 10);
+            Controls.Add(texto);
+        }
+
+        public object ReportSource
+        {
+            get { return reportSource; }
+            set
+            {
+                reportSource = value;
+                texto.Text = value == null ? "" : value.ToString();
+                texto.Select(0, 0);
+            }
+        }
+    }
+}
