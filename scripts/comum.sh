@@ -1,9 +1,8 @@
 # Funções comuns aos comandos do README: instalar, compilar e subir os serviços de que o programa precisa.
 # Uso: source scripts/comum.sh (a partir da raiz do projeto).
 set -e
-RAIZ=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
-BUILD=$RAIZ/build
-export LANG=pt_BR.UTF-8
+export RAIZ=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
+export BUILD=$RAIZ/build
 
 instalar() {
     local faltam=""
@@ -60,7 +59,7 @@ servicos() {
     PGPASSWORD=monitoracao PGCLIENTENCODING=UTF8 psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U monitoracao -d monitoracao -f "$RAIZ/db/schema.sql" -f "$RAIZ/tests/data/dados.sql" >/dev/null
 
     # Gateway do banco (wslinux.example:5001)
-    nohup mono "$BUILD/gateway/Gateway.exe" > "$BUILD/gateway.log" 2>&1 &
+    LANG=pt_BR.UTF-8 nohup mono "$BUILD/gateway/Gateway.exe" > "$BUILD/gateway.log" 2>&1 &
     esperar_porta 5001
 
     # Servidor de downloads (servidor.example e atualizacao.example, porta 80)
@@ -71,7 +70,7 @@ servicos() {
     # SMTP local: as mensagens ficam em build/correio (Maildir)
     if ! (exec 3<>/dev/tcp/127.0.0.1/2525) 2>/dev/null; then
         mkdir -p "$BUILD/correio"
-        nohup python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$BUILD/correio" > "$BUILD/smtp.log" 2>&1 &
+        nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$BUILD/correio" > "$BUILD/smtp.log" 2>&1 &
         esperar_porta 2525
     fi
 

@@ -7,4 +7,4 @@ servicos
 mkdir -p "$RAIZ/run"
 cp -r "$BUILD/programa/." "$RAIZ/run/"
 cd "$RAIZ/run"
-exec mono MonitoracaoSAT.exe
+LANG=pt_BR.UTF-8 exec mono MonitoracaoSAT.exe

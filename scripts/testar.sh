@@ -7,4 +7,4 @@ dotnet build "$RAIZ/tests/MonitoracaoSAT.Tests/MonitoracaoSAT.Tests.csproj" -o "
 cp "$BUILD/programa/libdllsat.so" "$BUILD/programa/libmp2032.so" "$BUILD/testes/"
 servicos
 rm -rf "$BUILD/trabalho" && mkdir -p "$BUILD/trabalho" && cd "$BUILD/trabalho"
-mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe "$BUILD/testes/MonitoracaoSAT.Tests.dll" -parallel none -noshadow
+LANG=pt_BR.UTF-8 mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe "$BUILD/testes/MonitoracaoSAT.Tests.dll" -parallel none -noshadow

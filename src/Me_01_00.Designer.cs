@@ -25,6 +25,10 @@ namespace MonitoracaoSAT
             this.total = new System.Data.DataColumn();
             this.protocolo_nfe = new System.Data.DataColumn();
             this.dataColumn6 = new System.Data.DataColumn();
+            this.dataColumn7 = new System.Data.DataColumn();
+            this.dataColumn8 = new System.Data.DataColumn();
+            this.dataColumn9 = new System.Data.DataColumn();
+            this.dataColumn1 = new System.Data.DataColumn();
             this.MonitoracaoBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
@@ -182,7 +186,11 @@ namespace MonitoracaoSAT
             this.tomador_cid,
             this.total,
             this.protocolo_nfe,
-            this.dataColumn6});
+            this.dataColumn6,
+            this.dataColumn7,
+            this.dataColumn8,
+            this.dataColumn9,
+            this.dataColumn1});
             this.monitoracao.TableName = "monitoracao";
             // 
             // n_rps
@@ -220,6 +228,24 @@ namespace MonitoracaoSAT
             this.dataColumn6.ColumnName = "selecionar";
             this.dataColumn6.DataType = typeof(bool);
             this.dataColumn6.DefaultValue = false;
+            // 
+            // dataColumn7
+            // 
+            this.dataColumn7.ColumnName = "pedido";
+            this.dataColumn7.DataType = typeof(int);
+            // 
+            // dataColumn8
+            // 
+            this.dataColumn8.ColumnName = "nota";
+            this.dataColumn8.DataType = typeof(int);
+            // 
+            // dataColumn9
+            // 
+            this.dataColumn9.ColumnName = "cliente";
+            // 
+            // dataColumn1
+            // 
+            this.dataColumn1.ColumnName = "situacao_string";
             // 
             // MonitoracaoBindingSource
             // 

@@ -84,6 +84,9 @@ namespace CrystalDecisions.CrystalReports.Engine
                 doc.PrinterSettings.Collate = collated;
                 doc.PrintPage += (s, e) =>
                 {
+                    // O Mono desenha a unidade Display (1/100 pol.) como ponto (1/72 pol.): corrige a escala
+                    if (Type.GetType("Mono.Runtime") != null)
+                        e.Graphics.ScaleTransform(0.72f, 0.72f);
                     float altura = fonte.GetHeight(e.Graphics);
                     int porPagina = Math.Max(1, (int)(e.MarginBounds.Height / altura));
                     // Páginas antes de startPageN (0 = desde a primeira) são puladas

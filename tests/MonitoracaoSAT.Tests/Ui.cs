@@ -44,7 +44,7 @@ namespace MonitoracaoSAT.Tests
                     f.DialogResult = Resposta;
                 }
                 else if (f.Modal && vistas.Add(f) && AoAbrir != null)
-                    AoAbrir(f);
+                    f.BeginInvoke(AoAbrir, f);
             }
         }
 
