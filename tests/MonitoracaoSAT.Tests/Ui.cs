@@ -43,7 +43,7 @@ namespace MonitoracaoSAT.Tests
                     Mensagens.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
                     f.DialogResult = Resposta;
                 }
-                else if (f.Modal && vistas.Add(f) && AoAbrir != null)
+                else if (!(f is Me_01_00) && f.Visible && AoAbrir != null && vistas.Add(f))
                     f.BeginInvoke(AoAbrir, f);
             }
         }
@@ -78,12 +78,20 @@ namespace MonitoracaoSAT.Tests
 
         public static T Campo<T>(object alvo, string nome)
         {
-            return (T)alvo.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(alvo);
+            for (var tipo = alvo.GetType(); ; tipo = tipo.BaseType)
+            {
+                var campo = tipo.GetField(nome, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (campo != null)
+                    return (T)campo.GetValue(alvo);
+            }
         }
 
         public static object Chamar(object alvo, string metodo, params object[] args)
         {
-            var m = alvo.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+            var tipo = alvo.GetType();
+            while (!tipo.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Any(x => x.Name == metodo))
+                tipo = tipo.BaseType;
+            var m = tipo.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
                 .First(x => x.Name == metodo && x.GetParameters().Length == args.Length);
             try { return m.Invoke(alvo, args); }
             catch (TargetInvocationException ex) { ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }

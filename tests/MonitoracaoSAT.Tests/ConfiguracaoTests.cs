@@ -1,0 +1,76 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MonitoracaoSAT.Tests
+{
+    public class ConfiguracaoTests
+    {
+        static Me_01_00 EntrarNaConfiguracao()
+        {
+            var f = Programa.Entrar();
+            Ui.Campo<TabControl>(f, "tabControl1").SelectedTab = Ui.Campo<TabPage>(f, "tabConfig");
+            return f;
+        }
+
+        [Fact]
+        public void SalvarConfiguracao_RegrasEGravacaoDaLinha69()
+        {
+            Ui.Executar(() =>
+            {
+                var f = EntrarNaConfiguracao();
+                var salvar = Ui.Campo<Button>(f, "btnSalvaConfig");
+
+                f.txtCodAtivacaoSAT.Text = "1234567";
+                salvar.PerformClick();
+                f.txtCodAtivacaoSAT.Text = "12345678";
+                f.txtEmailContador.Text = "contador@";
+                salvar.PerformClick();
+                f.txtEmailContador.Text = "contador@exemplo.test";
+                f.txtAssinatura.Text = "";
+                salvar.PerformClick();
+                Assert.Equal(new[] { "O código de ativação deve ter pelo menos 8 caracteres!", "E-mail do Contador inválido!" }, Ui.Mensagens.Take(2));
+                Assert.StartsWith("O sistema precisa ser homologado primeiro", Ui.Mensagens[2]);
+
+                Ui.Mensagens.Clear();
+                f.txtAssinatura.Text = "SGR-SAT SISTEMA DE GESTAO E RETAGUARDA DO SAT";
+                f.txtCaixaSAT.Text = "002";
+                f.cbNaturezaOperacao.SelectedIndex = 2;
+                f.ckImpressaoDireta.Checked = true;
+                salvar.PerformClick();
+
+                Assert.StartsWith("Configurações do SAT salvas com sucesso!", Ui.Mensagens.Single());
+                var campos = Programa.Valor("SELECT campo_string FROM empresa_parametro WHERE item = 69 AND empresa_id = 1").ToString().Split('|');
+                Assert.Equal(17, campos.Length);
+                Assert.Equal(new[] { "12345678", "002" }, campos.Take(2));
+                Assert.Equal(new[] { "03", "2", "True", "SGR-SAT SISTEMA DE GESTAO E RETAGUARDA DO SAT", "12" }, campos.Skip(6).Take(5));
+                Assert.Equal(new[] { "contador@exemplo.test", "Loja", "0001", "USB", "" }, campos.Skip(12));
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void Logotipo_CarregadoNoLoginEExcluido()
+        {
+            Ui.Executar(() =>
+            {
+                // O login procura o logotipo da empresa do login anterior
+                Programa.Entrar().Close();
+                string logo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "1.jpg");
+                new Bitmap(80, 80).Save(logo);
+                var f = EntrarNaConfiguracao();
+                Assert.Equal(new Size(80, 80), f.pictureBox_imagem.Image.Size);
+
+                Ui.Campo<Button>(f, "btnExcluirImagem").PerformClick();
+
+                Assert.False(File.Exists(logo));
+                Assert.Null(f.pictureBox_imagem.Image);
+                f.Close();
+            });
+        }
+    }
+}
