@@ -69,7 +69,7 @@ servicos() {
 
     # SMTP local: as mensagens ficam em build/correio (Maildir)
     if ! (exec 3<>/dev/tcp/127.0.0.1/2525) 2>/dev/null; then
-        mkdir -p "$BUILD/correio"
+        mkdir -p "$BUILD/correio/new" "$BUILD/correio/cur" "$BUILD/correio/tmp"
         nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$BUILD/correio" > "$BUILD/smtp.log" 2>&1 &
         esperar_porta 2525
     fi

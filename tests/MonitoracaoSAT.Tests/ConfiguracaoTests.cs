@@ -72,5 +72,69 @@ namespace MonitoracaoSAT.Tests
                 f.Close();
             });
         }
+
+        [Fact]
+        public void BaixarDlls_ImpressoraBematechPoeAMP2032AoLadoDoPrograma()
+        {
+            Ui.Executar(() =>
+            {
+                string dll = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mp2032.dll");
+                File.Delete(dll);
+                var f = EntrarNaConfiguracao();
+                f.cbTipoImpressoraSAT.SelectedIndex = 1;
+
+                f.btnAtualizaDll.PerformClick();
+
+                Assert.Equal(File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libmp2032.so")), File.ReadAllBytes(dll));
+                File.Delete(dll);
+                Assert.Empty(Ui.Mensagens);
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void ExtrairLogs_GravaOLogDoAparelho()
+        {
+            Ui.Executar(() =>
+            {
+                var f = EntrarNaConfiguracao();
+
+                f.btnExtraiLogs.PerformClick();
+                System.Threading.Thread.Sleep(1000);
+                f.btnExtraiLogs.PerformClick();
+
+                string log = File.ReadAllText(Directory.GetFiles(@"cfe\logs", "log do Aparelho *.txt").OrderBy(a => a).Last());
+                Assert.Contains("ExtrairLogs", log);
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void EnviarXmlAoContador_MandaOZipDoPeriodo()
+        {
+            Ui.Executar(() =>
+            {
+                string caixa = Directory.CreateDirectory(Path.Combine(Programa.Raiz, "build", "correio", "new")).FullName;
+                foreach (var m in Directory.GetFiles(caixa))
+                    File.Delete(m);
+                var f = Programa.Entrar();
+
+                Ui.Campo<ToolStripButton>(f, "tbrContador").PerformClick();
+
+                Assert.Equal("E-mail dos arquivos XML enviado com sucesso!", Ui.Mensagens.Last());
+                string mensagem = File.ReadAllText(Directory.GetFiles(caixa).Single());
+                Assert.Contains("To: contador@exemplo.test", mensagem);
+                string pasta = DateTime.Today.ToString("dd-MM-yyyy") + " a " + DateTime.Today.ToString("dd-MM-yyyy");
+                using (var zip = ZipFile.OpenRead(@"cfe\integrados\" + pasta + "/" + pasta + ".zip"))
+                    Assert.Equal(2, zip.Entries.Count(e => e.Name.EndsWith(".xml")));
+                Assert.Contains("filename=\"" + pasta + ".zip\"", mensagem.Replace("\r\n\t", " ").Replace("\r\n ", " "));
+
+                Ui.Campo<DateTimePicker>(f, "dtInicio").Value = DateTime.Today.AddDays(-10);
+                Ui.Campo<DateTimePicker>(f, "dtFim").Value = DateTime.Today.AddDays(-9);
+                Ui.Campo<ToolStripButton>(f, "tbrContador").PerformClick();
+                Assert.Equal("Cupons não encontrados no período selecionado!", Ui.Mensagens.Last());
+                f.Close();
+            });
+        }
     }
 }
