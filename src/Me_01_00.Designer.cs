@@ -929,7 +929,9 @@ namespace MonitoracaoSAT
             // 
             // txtBusca
             // 
+            this.txtBusca.AutoSize = false;
             this.txtBusca.Name = "txtBusca";
+            this.txtBusca.TextBox.MinimumSize = new System.Drawing.Size(250, 0);
             this.txtBusca.Size = new System.Drawing.Size(250, 25);
             this.txtBusca.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtBusca_KeyDown);
             // 
