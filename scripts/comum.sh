@@ -45,6 +45,12 @@ esperar_porta() {
     echo "porta $1 não abriu" >&2; return 1
 }
 
+# Encerra o processo (padrão do pkill) e espera a porta fechar
+parar() {
+    pkill -f "$1" 2>/dev/null || true
+    while (exec 3<>/dev/tcp/127.0.0.1/$2) 2>/dev/null; do sleep 0.2; done
+}
+
 servicos() {
     # Nomes de host que o código usa, apontados para esta máquina
     grep -q "wslinux.example" /etc/hosts || echo "127.0.0.1 wslinux.example servidor.example atualizacao.example" >> /etc/hosts
@@ -52,7 +58,7 @@ servicos() {
     # PostgreSQL com banco novo: esquema e dados de exemplo
     pg_ctlcluster 15 main start 2>/dev/null || true
     esperar_porta 5432
-    pkill -f "gateway/Gateway.exe" 2>/dev/null || true
+    parar "gateway/Gateway.exe" 5001
     su postgres -c "psql -q -c \"DROP DATABASE IF EXISTS monitoracao WITH (FORCE)\"" >/dev/null
     su postgres -c "psql -q -c \"DO \\\$\\\$BEGIN IF NOT EXISTS (SELECT FROM pg_roles WHERE rolname = 'monitoracao') THEN CREATE ROLE monitoracao LOGIN PASSWORD 'monitoracao'; END IF; END\\\$\\\$\"" >/dev/null
     su postgres -c "psql -q -c \"CREATE DATABASE monitoracao OWNER monitoracao ENCODING 'UTF8' TEMPLATE template0\"" >/dev/null
@@ -63,16 +69,15 @@ servicos() {
     esperar_porta 5001
 
     # Servidor de downloads (servidor.example e atualizacao.example, porta 80)
-    pkill -f "http.server 80" 2>/dev/null || true
+    parar "http.server 80" 80
     nohup python3 -m http.server 80 --bind 127.0.0.1 --directory "$BUILD/www" > "$BUILD/www.log" 2>&1 &
     esperar_porta 80
 
     # SMTP local: as mensagens ficam em build/correio (Maildir)
-    if ! (exec 3<>/dev/tcp/127.0.0.1/2525) 2>/dev/null; then
-        mkdir -p "$BUILD/correio/new" "$BUILD/correio/cur" "$BUILD/correio/tmp"
-        nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$BUILD/correio" > "$BUILD/smtp.log" 2>&1 &
-        esperar_porta 2525
-    fi
+    parar "aiosmtpd -n -l 127.0.0.1:2525" 2525
+    mkdir -p "$BUILD/correio/new" "$BUILD/correio/cur" "$BUILD/correio/tmp"
+    nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$BUILD/correio" > "$BUILD/smtp.log" 2>&1 &
+    esperar_porta 2525
 
     # Tela virtual quando não há DISPLAY
     if [ -z "$DISPLAY" ]; then
