@@ -128,28 +128,38 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
     }
 
-    public class Tables
+    // Itens de um relatório guardados por nome, criados no primeiro uso
+    public abstract class PorNome<T>
     {
-        private readonly ReportDocument relatorio;
-        private readonly Dictionary<string, Table> porNome = new Dictionary<string, Table>();
+        private readonly Dictionary<string, T> porNome = new Dictionary<string, T>();
+        private readonly Func<string, T> criar;
 
-        internal Tables(ReportDocument relatorio)
+        internal PorNome(Func<string, T> criar)
         {
-            this.relatorio = relatorio;
+            this.criar = criar;
+        }
+
+        protected T Obter(string nome)
+        {
+            T item;
+            if (!porNome.TryGetValue(nome, out item))
+            {
+                item = criar(nome);
+                porNome.Add(nome, item);
+            }
+            return item;
+        }
+    }
+
+    public class Tables : PorNome<Table>
+    {
+        internal Tables(ReportDocument relatorio) : base(nome => new Table(relatorio, nome))
+        {
         }
 
         public Table this[string name]
         {
-            get
-            {
-                Table t;
-                if (!porNome.TryGetValue(name, out t))
-                {
-                    t = new Table(relatorio, name);
-                    porNome.Add(name, t);
-                }
-                return t;
-            }
+            get { return Obter(name); }
         }
     }
 
@@ -185,28 +195,15 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
     }
 
-    public class ParameterFieldDefinitions
+    public class ParameterFieldDefinitions : PorNome<ParameterFieldDefinition>
     {
-        private readonly ReportDocument relatorio;
-        private readonly Dictionary<string, ParameterFieldDefinition> porNome = new Dictionary<string, ParameterFieldDefinition>();
-
-        internal ParameterFieldDefinitions(ReportDocument relatorio)
+        internal ParameterFieldDefinitions(ReportDocument relatorio) : base(nome => new ParameterFieldDefinition(relatorio, nome))
         {
-            this.relatorio = relatorio;
         }
 
         public ParameterFieldDefinition this[string fieldName]
         {
-            get
-            {
-                ParameterFieldDefinition p;
-                if (!porNome.TryGetValue(fieldName, out p))
-                {
-                    p = new ParameterFieldDefinition(relatorio, fieldName);
-                    porNome.Add(fieldName, p);
-                }
-                return p;
-            }
+            get { return Obter(fieldName); }
         }
     }
 

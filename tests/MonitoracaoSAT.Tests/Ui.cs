@@ -18,6 +18,7 @@ namespace MonitoracaoSAT.Tests
         public static DialogResult Resposta = DialogResult.Yes;
         public static Action<Form> AoAbrir;
         static readonly HashSet<Form> vistas = new HashSet<Form>();
+        static readonly HashSet<Form> tratadas = new HashSet<Form>();
 
         static Ui()
         {
@@ -38,12 +39,13 @@ namespace MonitoracaoSAT.Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
+                vistas.Add(f);
                 if (f.GetType().Name == "MessageBoxForm")
                 {
                     Mensagens.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
                     f.DialogResult = Resposta;
                 }
-                else if (!(f is Me_01_00) && f.Visible && AoAbrir != null && vistas.Add(f))
+                else if (!(f is Me_01_00) && f.Visible && AoAbrir != null && tratadas.Add(f))
                     f.BeginInvoke(AoAbrir, f);
             }
         }
@@ -59,7 +61,16 @@ namespace MonitoracaoSAT.Tests
                 AoAbrir = null;
                 try { acao(); }
                 catch (Exception ex) { erro = ex; }
-                finally { feito.Set(); }
+                finally
+                {
+                    // Janelas que o programa deixa abertas ou não descarta são descartadas aqui, na
+                    // thread de interface, e não pelo finalizador
+                    foreach (Form f in vistas.Concat(Application.OpenForms.Cast<Form>()).ToList())
+                        f.Dispose();
+                    vistas.Clear();
+                    tratadas.Clear();
+                    feito.Set();
+                }
             });
             feito.Wait();
             if (erro != null)
