@@ -83,6 +83,6 @@ servicos() {
     if [ -z "$DISPLAY" ]; then
         pgrep -f "Xvfb :99" >/dev/null || (nohup Xvfb :99 -screen 0 1280x800x24 > /dev/null 2>&1 &)
         export DISPLAY=:99
-        sleep 1
+        while [ ! -e /tmp/.X11-unix/X99 ]; do sleep 0.2; done
     fi
 }
