@@ -13,13 +13,6 @@ namespace MonitoracaoSAT
     /// </summary>
     public class Me_01_10 : Meus_Controles.Form_pai2
     {
-        static readonly Dictionary<string, string> meiosPagamento = new Dictionary<string, string>
-        {
-            { "01", "Dinheiro" }, { "02", "Cheque" }, { "03", "Cartão de Crédito" }, { "04", "Cartão de Débito" },
-            { "05", "Crédito Loja" }, { "10", "Vale Alimentação" }, { "11", "Vale Refeição" },
-            { "12", "Vale Presente" }, { "13", "Vale Combustível" }, { "99", "Outros" }
-        };
-
         TextBox txtExtrato;
 
         public Me_01_10(string xml)
@@ -73,13 +66,9 @@ namespace MonitoracaoSAT
             l.Add(linha);
             l.Add("TOTAL R$" + impressoras_nao_fiscais.Valor(ds.Tables["total"].Rows[0]["vCFe"].ToString()).PadLeft(40));
 
+            monta_nfe nfe = new monta_nfe(0, 0, 0, 0, 0);
             foreach (DataRow mp in ds.Tables["MP"].Rows)
-            {
-                string meio;
-                if (!meiosPagamento.TryGetValue(mp["cMP"].ToString(), out meio))
-                    meio = mp["cMP"].ToString();
-                l.Add(meio.PadRight(36) + impressoras_nao_fiscais.Valor(mp["vMP"].ToString()).PadLeft(12));
-            }
+                l.Add(nfe.PegaFormaPagto(mp["cMP"].ToString()).PadRight(36) + impressoras_nao_fiscais.Valor(mp["vMP"].ToString()).PadLeft(12));
 
             l.Add(linha);
             string chave = ds.Tables["infCFe"].Rows[0]["Id"].ToString().Replace("CFe", "");
