@@ -7,7 +7,7 @@ namespace MonitoracaoSAT.classes
     /// <summary>
     /// Ligação com a biblioteca do SAT (dllsat.dll, funções ER-SAT). Cada chamada usa um número de
     /// sessão novo de 6 dígitos e devolve a resposta do aparelho como veio ('|' separa os campos).
-    /// Todos os modelos usam a mesma biblioteca, então o modelo só é guardado.
+    /// Todos os modelos usam a mesma biblioteca, então o modelo não é usado.
     /// </summary>
     public class ComunicacaoSAT
     {
@@ -29,12 +29,10 @@ namespace MonitoracaoSAT.classes
 
         static readonly Random aleatorio = new Random();
 
-        public int modelo;
         byte[] codigo;
 
         public ComunicacaoSAT(int modelo, string codigoAtivacao)
         {
-            this.modelo = modelo;
             codigo = Utf8(codigoAtivacao);
         }
 

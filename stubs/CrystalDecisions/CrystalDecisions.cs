@@ -69,11 +69,11 @@ namespace CrystalDecisions.CrystalReports.Engine
             return sb.ToString();
         }
 
+        // Imprime todas as páginas: os chamadores não pedem intervalo (0, 0)
         public void PrintToPrinter(int nCopies, bool collated, int startPageN, int endPageN)
         {
             string[] linhas = ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
             int proxima = 0;
-            int pagina = 1;
 
             using (Font fonte = new Font(FontFamily.GenericMonospace, 8))
             using (PrintDocument doc = new PrintDocument())
@@ -89,20 +89,13 @@ namespace CrystalDecisions.CrystalReports.Engine
                         e.Graphics.ScaleTransform(0.72f, 0.72f);
                     float altura = fonte.GetHeight(e.Graphics);
                     int porPagina = Math.Max(1, (int)(e.MarginBounds.Height / altura));
-                    // Páginas antes de startPageN (0 = desde a primeira) são puladas
-                    if (pagina == 1 && startPageN > 1)
-                    {
-                        proxima = (startPageN - 1) * porPagina;
-                        pagina = startPageN;
-                    }
                     float y = e.MarginBounds.Top;
                     for (int i = 0; i < porPagina && proxima < linhas.Length; i++, proxima++)
                     {
                         e.Graphics.DrawString(linhas[proxima], fonte, Brushes.Black, e.MarginBounds.Left, y);
                         y += altura;
                     }
-                    e.HasMorePages = proxima < linhas.Length && (endPageN <= 0 || pagina < endPageN);
-                    pagina++;
+                    e.HasMorePages = proxima < linhas.Length;
                 };
                 doc.Print();
             }

@@ -13,8 +13,7 @@ namespace Gateway
 {
     class Program
     {
-        static string conexao = Environment.GetEnvironmentVariable("GATEWAY_CONEXAO")
-            ?? "Host=127.0.0.1;Port=5432;Database=monitoracao;Username=monitoracao;Password=monitoracao";
+        static string conexao = "Host=127.0.0.1;Port=5432;Database=monitoracao;Username=monitoracao;Password=monitoracao";
 
         static void Main()
         {

@@ -15,7 +15,7 @@ int IniciaPorta(char *porta)
     return saida ? 1 : 0;
 }
 
-int BematechTX(char *texto)
+static int BematechTX(char *texto)
 {
     if (!saida || fputs(texto, saida) == EOF)
         return 0;

@@ -232,8 +232,7 @@ static char *emitir(const char *xml, int ncfe, const char *cnpj, int eh_venda,
 
 static int codigo_ok(const char *codigo)
 {
-    const char *c = getenv("SAT_CODIGO_ATIVACAO");
-    return codigo && strcmp(codigo, c && *c ? c : "12345678") == 0;
+    return codigo && strcmp(codigo, "12345678") == 0;
 }
 
 static int cnpj_emitente(const char *xml, char *cnpj)

@@ -1,6 +1,7 @@
 -- Sample data for MonitoracaoSAT (test data), loaded after db/schema.sql on a fresh database.
 -- Company 1 (the authorized CNPJ) with SAT settings, e-mail account and sales in every status
--- (20 a enviar, 21 enviado, 22 cancelado, 23 com erro); company 2 without SAT settings (item 69).
+-- (20 a enviar, 21 enviado, 22 cancelado, 23 com erro); company 2 is registered but its CNPJ is not
+-- authorized, so the login refuses it.
 
 INSERT INTO diversos (record_id, nome, cgc_cic) VALUES
 (1, 'COMERCIO EXEMPLO LTDA', '11222333000181'),
