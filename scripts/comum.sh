@@ -20,6 +20,8 @@ compilar() {
     dotnet build src/MonitoracaoSAT.csproj -o "$BUILD/programa" -nologo -v q
     dotnet build stubs/gateway/Gateway.csproj -o "$BUILD/gateway" -nologo -v q
     dotnet build stubs/iniciando/Iniciando.csproj -o "$BUILD/iniciando" -nologo -v q
+    dotnet build stubs/wordpad/Wordpad.csproj -o "$BUILD/wordpad" -nologo -v q
+    cp "$BUILD/wordpad/wordpad.exe" "$BUILD/programa/"
     gcc -shared -fPIC -O2 -o "$BUILD/programa/libdllsat.so" stubs/sat/sat.c
     gcc -shared -fPIC -O2 -o "$BUILD/programa/libmp2032.so" stubs/mp2032/mp2032.c
     # Pasta do servidor de downloads, montada a partir do que foi compilado (nada binário vai para o git)

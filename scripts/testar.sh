@@ -4,7 +4,7 @@ source "$(dirname "$0")/comum.sh"
 instalar
 compilar
 dotnet build "$RAIZ/tests/MonitoracaoSAT.Tests/MonitoracaoSAT.Tests.csproj" -o "$BUILD/testes" -nologo -v q
-cp "$BUILD/programa/libdllsat.so" "$BUILD/programa/libmp2032.so" "$BUILD/testes/"
+cp "$BUILD/programa/libdllsat.so" "$BUILD/programa/libmp2032.so" "$BUILD/programa/wordpad.exe" "$BUILD/testes/"
 servicos
 pacotes=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 cd "$BUILD/testes"

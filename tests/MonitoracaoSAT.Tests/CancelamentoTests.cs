@@ -68,16 +68,19 @@ namespace MonitoracaoSAT.Tests
         }
 
         [Fact]
-        public void EstornoManual_SemCupomNaoMudaNada()
+        public void EstornoManual_EstornaOPedidoDoCupomZero()
         {
             Ui.Executar(() =>
             {
-                var f = Programa.Entrar();
+                var f = Programa.EntrarNaConfiguracao();
+                new classes.comandos_sql().RetornaUpdate("UPDATE caixa_movimento SET modelo_nota = 22 WHERE pedido = 101");
 
                 f.button_21.PerformClick();
 
-                Assert.Equal(0L, Convert.ToInt64(Programa.Valor("SELECT count(*) FROM pedido WHERE situacao = false AND pedido <> 106")));
-                Assert.Equal(0L, Convert.ToInt64(Programa.Valor("SELECT count(*) FROM caixa_movimento WHERE caixa_id = -1 AND pedido <> 106")));
+                Assert.Equal(false, Programa.Valor("SELECT situacao FROM pedido WHERE pedido = 101"));
+                Assert.Equal(-1, Programa.Valor("SELECT caixa_id FROM caixa_movimento WHERE pedido = 101"));
+                Assert.Equal(0L, Convert.ToInt64(Programa.Valor("SELECT count(*) FROM pedido WHERE situacao = false AND pedido NOT IN (101, 106)")));
+                Assert.Equal(0L, Convert.ToInt64(Programa.Valor("SELECT count(*) FROM caixa_movimento WHERE caixa_id = -1 AND pedido NOT IN (101, 106)")));
                 f.Close();
             });
         }

@@ -10,19 +10,12 @@ namespace MonitoracaoSAT.Tests
 {
     public class ConfiguracaoTests
     {
-        static Me_01_00 EntrarNaConfiguracao()
-        {
-            var f = Programa.Entrar();
-            Ui.Campo<TabControl>(f, "tabControl1").SelectedTab = Ui.Campo<TabPage>(f, "tabConfig");
-            return f;
-        }
-
         [Fact]
         public void SalvarConfiguracao_RegrasEGravacaoDaLinha69()
         {
             Ui.Executar(() =>
             {
-                var f = EntrarNaConfiguracao();
+                var f = Programa.EntrarNaConfiguracao();
                 var salvar = Ui.Campo<Button>(f, "btnSalvaConfig");
 
                 f.txtCodAtivacaoSAT.Text = "1234567";
@@ -62,7 +55,7 @@ namespace MonitoracaoSAT.Tests
                 Programa.Entrar().Close();
                 string logo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "1.jpg");
                 new Bitmap(80, 80).Save(logo);
-                var f = EntrarNaConfiguracao();
+                var f = Programa.EntrarNaConfiguracao();
                 Assert.Equal(new Size(80, 80), f.pictureBox_imagem.Image.Size);
 
                 Ui.Campo<Button>(f, "btnExcluirImagem").PerformClick();
@@ -80,7 +73,7 @@ namespace MonitoracaoSAT.Tests
             {
                 string dll = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mp2032.dll");
                 File.Delete(dll);
-                var f = EntrarNaConfiguracao();
+                var f = Programa.EntrarNaConfiguracao();
                 f.cbTipoImpressoraSAT.SelectedIndex = 1;
 
                 f.btnAtualizaDll.PerformClick();
@@ -97,14 +90,17 @@ namespace MonitoracaoSAT.Tests
         {
             Ui.Executar(() =>
             {
-                var f = EntrarNaConfiguracao();
+                var f = Programa.EntrarNaConfiguracao();
 
+                // A primeira extração deixa uma chamada no log do aparelho
                 f.btnExtraiLogs.PerformClick();
+                string aparelho = File.ReadAllText("sat_log.txt");
                 System.Threading.Thread.Sleep(1000);
                 f.btnExtraiLogs.PerformClick();
 
+                Assert.Equal("Log extraído com sucesso! Por favor abra com o WordPad.", Ui.Mensagens.Last());
                 string log = File.ReadAllText(Directory.GetFiles(@"cfe\logs", "log do Aparelho *.txt").OrderBy(a => a).Last());
-                Assert.Contains("ExtrairLogs", log);
+                Assert.Equal(aparelho + Environment.NewLine + Environment.NewLine, log);
                 f.Close();
             });
         }

@@ -45,6 +45,14 @@ namespace MonitoracaoSAT.Tests
             return f;
         }
 
+        // Os botões da aba Configurações só respondem com a aba à vista
+        public static Me_01_00 EntrarNaConfiguracao()
+        {
+            var f = Entrar();
+            Ui.Campo<TabControl>(f, "tabControl1").SelectedTab = Ui.Campo<TabPage>(f, "tabConfig");
+            return f;
+        }
+
         public static DataTable Consulta(string sql)
         {
             return new classes.comandos_sql().RetornaDataSet(sql).Tables[0];
