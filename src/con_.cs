@@ -12,7 +12,7 @@ namespace MonitoracaoSAT
         public con_()
         {
 
-            ws_.Url = "http://ws.vendor-services.example/webservice/cliente_welnozo.asmx";
+            ws_.Url = "https://ws.vendor-services.example/webservice/cliente_welnozo.asmx";
 
             System.Net.WebProxy objProxy = new System.Net.WebProxy();
             objProxy.Credentials = new System.Net.NetworkCredential();
@@ -42,7 +42,7 @@ namespace MonitoracaoSAT
             {
                 try
                 {
-                    ws_.Url = "http://pweb.vendor-services.example:8086/webservices/cliente_welnozo.asmx";
+                    ws_.Url = "https://pweb.vendor-services.example:8086/webservices/cliente_welnozo.asmx";
 
                     try
                     {

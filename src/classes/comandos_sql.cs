@@ -112,6 +112,8 @@ namespace MonitoracaoSAT.classes
                             URLUtilizar = URLSecundario + ":" + PortaSecundaria.ToString();
                             Me_01_00.me_01_00.ConexaoUtilizar = 2;
                         }
+                        else
+                            throw new SocketException();
                     }
                     catch (SocketException ex2)
                     {

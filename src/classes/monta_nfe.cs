@@ -277,10 +277,9 @@ namespace MonitoracaoSAT.classes
             //Logotipo da nota
             if (System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa.ToString() + ".jpg")))
             {
-                using (FileStream fs = new FileStream(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa.ToString() + ".jpg"), FileMode.Open))
+                using (FileStream fs = new FileStream(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa.ToString() + ".jpg"), FileMode.Open, FileAccess.Read))
+                using (System.Drawing.Bitmap imagem = new System.Drawing.Bitmap(fs))
                 {
-                    System.Drawing.Bitmap imagem = new System.Drawing.Bitmap(fs);
-
                     dtLogo.Rows.Clear();
                     DataRow drLogo = dtLogo.NewRow();
                     drLogo["campo_byte"] = ImagemParaArrayByte(imagem);
@@ -300,9 +299,9 @@ namespace MonitoracaoSAT.classes
             dtBarCode.Rows.Clear();
             DataRow drBarCode = dtBarCode.NewRow();
             if (ds.Tables.Contains("dest"))
-                drBarCode["logotipo"] = CriarQrCode(CriaQRCodeCFe(chave_acesso, Convert.ToDateTime(ds.Tables["ide"].Rows[0]["dEmi"].ToString().Substring(6, 2) + "/" + ds.Tables["ide"].Rows[0]["dEmi"].ToString().Substring(4, 2) + "/" + ds.Tables["ide"].Rows[0]["dEmi"].ToString().Substring(0, 4)).ToString(), Convert.ToDouble(ds.Tables["total"].Rows[0]["vCFe"].ToString().Replace(".", ",")).ToString(), (ds.Tables["dest"].Columns.Contains("CNPJ") ? ds.Tables["dest"].Rows[0]["CNPJ"].ToString() : ds.Tables["dest"].Rows[0]["CPF"].ToString())));
+                drBarCode["logotipo"] = CriarQrCode(CriaQRCodeCFe(chave_acesso, ds.Tables["ide"].Rows[0]["dEmi"].ToString() + ds.Tables["ide"].Rows[0]["hEmi"].ToString(), Convert.ToDouble(ds.Tables["total"].Rows[0]["vCFe"].ToString().Replace(".", ",")).ToString(), (ds.Tables["dest"].Columns.Contains("CNPJ") ? ds.Tables["dest"].Rows[0]["CNPJ"].ToString() : ds.Tables["dest"].Rows[0]["CPF"].ToString())));
             else
-                drBarCode["logotipo"] = CriarQrCode(CriaQRCodeCFe(chave_acesso, Convert.ToDateTime(ds.Tables["ide"].Rows[0]["dEmi"].ToString().Substring(6, 2) + "/" + ds.Tables["ide"].Rows[0]["dEmi"].ToString().Substring(4, 2) + "/" + ds.Tables["ide"].Rows[0]["dEmi"].ToString().Substring(0, 4)).ToString(), Convert.ToDouble(ds.Tables["total"].Rows[0]["vCFe"].ToString().Replace(".", ",")).ToString(), ""));
+                drBarCode["logotipo"] = CriarQrCode(CriaQRCodeCFe(chave_acesso, ds.Tables["ide"].Rows[0]["dEmi"].ToString() + ds.Tables["ide"].Rows[0]["hEmi"].ToString(), Convert.ToDouble(ds.Tables["total"].Rows[0]["vCFe"].ToString().Replace(".", ",")).ToString(), ""));
 
             dtBarCode.Rows.Add(drBarCode);
 
@@ -608,9 +607,11 @@ namespace MonitoracaoSAT.classes
             //Gerando o QRCode com a biblioteca: http://www.codeproject.com/KB/cs/MessagingToolkit-QRCode.aspx
             MessagingToolkit.QRCode.Codec.QRCodeEncoder encoder = new MessagingToolkit.QRCode.Codec.QRCodeEncoder();
 
-            Bitmap bmp = encoder.Encode(inTextString);
-            Image imagem = (Image)bmp;
-            return utilitarios.imageToByteArray(imagem);
+            using (Bitmap bmp = encoder.Encode(inTextString))
+            {
+                Image imagem = (Image)bmp;
+                return utilitarios.imageToByteArray(imagem);
+            }
         }
 
         public string CriaQRCodeCFe(string chave, string datahora, string valor, string cnpj)
@@ -633,7 +634,7 @@ namespace MonitoracaoSAT.classes
         {
             MemoryStream Str = new MemoryStream();
             Imagem.Save(Str, System.Drawing.Imaging.ImageFormat.Jpeg);
-            byte[] imagem = Str.GetBuffer();
+            byte[] imagem = Str.ToArray();
             Str.Close();
             return imagem;
         }
@@ -642,7 +643,6 @@ namespace MonitoracaoSAT.classes
         {
             MemoryStream Str = new MemoryStream(Array);
             System.Drawing.Image imagem = System.Drawing.Image.FromStream(Str);
-            Str.Close();
             return imagem;
         }
 

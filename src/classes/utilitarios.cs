@@ -335,7 +335,6 @@ namespace MonitoracaoSAT.classes
         {
             MemoryStream ms = new MemoryStream(Array);
             Image returnImage = Image.FromStream(ms);
-            ms.Close();
             return returnImage;
         }
         #endregion
@@ -453,6 +452,8 @@ namespace MonitoracaoSAT.classes
                 soma = 0;
                 for (i = 0; i <= 11; i++)
                     soma = soma + Convert.ToInt32(cgc.Substring(i, 1)) * multiplica1[i];
+                if (soma == 0)
+                    return false;
                 digito1 = soma * 10 % 11;
                 if (digito1 > 9) digito1 = 0;
 
@@ -482,11 +483,11 @@ namespace MonitoracaoSAT.classes
             string digito;
             int somaDigitos = 0, indice;
 
-            tempCpf = cpf.Substring(0, 9);
-            digito = cpf.Substring(9, 2);
-
             try
             {
+                tempCpf = cpf.Substring(0, 9);
+                digito = cpf.Substring(9, 2);
+
                 //Faz a validacao dos primeiros 9 digitos
                 for (indice = 0; indice < 9; indice++)
                 {

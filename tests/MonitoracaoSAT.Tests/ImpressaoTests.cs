@@ -15,9 +15,14 @@ namespace MonitoracaoSAT.Tests
             {
                 var f = Programa.Entrar();
                 Programa.Marcar(f, "rbTransmitidas");
+                // O logotipo da empresa aberto só para leitura por outro programa
+                string logo = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "1.jpg");
+                new System.Drawing.Bitmap(80, 80).Save(logo);
 
-                Programa.Clicar(f, "colImprimir", 104);
+                using (new FileStream(logo, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    Programa.Clicar(f, "colImprimir", 104);
 
+                File.Delete(logo);
                 var tela = Application.OpenForms.Cast<Form>().Single(t => t.Text == "Cupom Fiscal Eletrônico - SAT");
                 string relatorio = tela.Controls.OfType<CrystalReportViewer>().Single().ReportSource.ToString();
                 tela.Close();
@@ -29,6 +34,7 @@ namespace MonitoracaoSAT.Tests
                 Assert.Contains("forma_pagto=Dinheiro\n", relatorio);
                 Assert.Contains("situacao_cupom=\n", relatorio);
                 Assert.Matches(@"logotipo=\[\d{3,} bytes\]", relatorio);
+                Assert.Matches(@"campo_byte=\[\d{3,} bytes\]", relatorio);
                 f.Close();
             });
         }
@@ -45,6 +51,8 @@ namespace MonitoracaoSAT.Tests
                 string relatorio = mn.MontaDanfeCFe(xml.Replace("<cMP>01</cMP>", "<cMP>03</cMP>"), 22).ToString();
 
                 Assert.Contains("situacao_cupom=Cancelado\n", relatorio);
+                // QR code: chave|data e hora da emissão|valor|CPF do consumidor
+                Assert.Equal(mn.CriarQrCode("35261211222333000181599000012340005011234512|20261201101500|15|12345678909"), (byte[])Ui.Campo<System.Data.DataTable>(mn, "dtBarCode").Rows[0]["logotipo"]);
                 Assert.Contains("forma_pagto=Cartão de Crédito\n", relatorio);
                 Assert.Equal("ÍC:,+67A !q[z !7H R+7M,hÎ", mn.codigo_barras);
                 Assert.Equal("Vale Combustível", mn.PegaFormaPagto("13"));
