@@ -203,18 +203,6 @@ namespace MonitoracaoSAT
 
                     TableDadosEmpresa = ConsultaSQL.RetornaDataSet(StrSQL).Tables[0];
 
-                    // Empresa still holds the value from the previous login or the default at this
-                    // point, because it is set from the query only further down. The clone lets
-                    // the FileStream close without invalidating the displayed image.
-                    if (System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa.ToString() + ".jpg")))
-                    {
-                        using (var fs = new System.IO.FileStream(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa.ToString() + ".jpg"), System.IO.FileMode.Open))
-                        {
-                            var source = new System.Drawing.Bitmap(fs);
-                            pictureBox_imagem.Image = (System.Drawing.Bitmap)source.Clone();
-                        }
-                    }
-
                     //Empresa n/a
                     if (TableDadosEmpresa.Rows.Count == 0)
                     {
@@ -240,6 +228,17 @@ namespace MonitoracaoSAT
                         MonitoracaoSAT.Properties.Settings.Default["SettingEmpresa"] = Convert.ToInt32(TableDadosEmpresa.Rows[0]["record_id"]);
                         MonitoracaoSAT.Properties.Settings.Default.Save();
                         Empresa = Convert.ToInt32(MonitoracaoSAT.Properties.Settings.Default["SettingEmpresa"]);
+
+                        // The clone lets the FileStream close without invalidating the displayed
+                        // image.
+                        if (System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa.ToString() + ".jpg")))
+                        {
+                            using (var fs = new System.IO.FileStream(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa.ToString() + ".jpg"), System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                            {
+                                var source = new System.Drawing.Bitmap(fs);
+                                pictureBox_imagem.Image = (System.Drawing.Bitmap)source.Clone();
+                            }
+                        }
 
                         lblNomeEmpresa.Text = TableDadosEmpresa.Rows[0]["nome"].ToString().Trim();
                         lblCNPJ.Text = "CNPJ: " + MonitoracaoSAT.classes.utilitarios.RetornaMascaraCPFCNPJ(TableDadosEmpresa.Rows[0]["cgc_cic"].ToString().Trim());
@@ -407,11 +406,13 @@ namespace MonitoracaoSAT
         }
         /// <summary>
         /// This sends each sale to the device and records the result. em_processo is true for the
-        /// whole run. An empty list produces "in ()", which makes the query fail before anything is
-        /// sent.
+        /// whole run. An empty list sends nothing.
         /// </summary>
         public void EnviarCupom(List<int> lista_notas, int ambiente_nota)
         {
+            if (lista_notas.Count == 0)
+                return;
+
             em_processo = true;
 
             DataTable nfe = ConsultaSQL.RetornaDataSet(@"SELECT * FROM atividade_economica WHERE empresa_id = "
@@ -457,7 +458,7 @@ namespace MonitoracaoSAT
                     // Replies with three fields or fewer skip both the success and error branches.
                     // The row's message and the grid stay unchanged, and the sale keeps its status
                     // for the next search.
-                    if (aRetorno.Length > 2)
+                    if (aRetorno.Length > 3)
                     {
                         // This uses Contains rather than equality, so any field 1 that includes
                         // this code counts as success.
@@ -494,9 +495,9 @@ namespace MonitoracaoSAT
                                     System.IO.Directory.CreateDirectory(@"cfe\logs");
 
                                 // The log file name has one-second resolution. Two receipts
-                                // written in the same second share a name, and CreateText
-                                // overwrites the earlier log.
-                                System.IO.StreamWriter log = System.IO.File.CreateText(System.IO.Path.Combine(@"cfe\logs", DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt"));
+                                // written in the same second share a name, and AppendText
+                                // keeps both logs in it.
+                                System.IO.StreamWriter log = System.IO.File.AppendText(System.IO.Path.Combine(@"cfe\logs", DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt"));
                                 log.WriteLine("CFe gerado: " + dsCFe.Tables["ide"].Rows[0]["nCFe"].ToString());
                                 for (int i = 0; i < aRetorno.Length; i++)
                                 {
@@ -732,9 +733,9 @@ namespace MonitoracaoSAT
                 }
             }
 
-            // The full device reply is always shown, including when cancellation failed.
-            // strRetorno is not shown.
-            MessageBox.Show(String.Join("\n\r", aRetorno), "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            // The full device reply is always shown, including when cancellation failed, followed by
+            // strRetorno: "OK." or the error of the database update.
+            MessageBox.Show(String.Join("\n\r", aRetorno) + "\n\r" + strRetorno, "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private void label5_Click(object sender, EventArgs e)

@@ -195,14 +195,14 @@ namespace MonitoracaoSAT
 
         private Bitmap ajustar_imagem(FileStream Filename)
         {
-            Bitmap bmp = new Bitmap(Filename);
-            return new Bitmap(bmp, 80, 80);
+            using (Bitmap bmp = new Bitmap(Filename))
+                return new Bitmap(bmp, 80, 80);
         }
 
         private Bitmap ajustar_imagem(string Filename)
         {
-            Bitmap bmp = new Bitmap(Filename);
-            return new Bitmap(bmp, 80, 80);
+            using (Bitmap bmp = new Bitmap(Filename))
+                return new Bitmap(bmp, 80, 80);
         }
 
         private void btnExcluirImagem_Click(object sender, EventArgs e)
@@ -313,14 +313,14 @@ namespace MonitoracaoSAT
                     case "1":
                         arquivoSistema = @"cfe\SAT\DLL\BEMATECH\RB-1000 FI\BemaSAT32.dll";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(uri, arquivoSistema);
 
                         arquivoSistema = @"cfe\SAT\DLL\BEMATECH\RB-1000 FI\bemasat.xml";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(Path.Combine(utilitarios.endereco_servidor, "SAT/DLL/BEMATECH/RB-1000%20FI/bemasat.xml.ZIP"), arquivoSistema);
@@ -328,7 +328,7 @@ namespace MonitoracaoSAT
                     case "2":
                         arquivoSistema = @"cfe\SAT\DLL\BEMATECH\RB-1000 FI\BemaSAT64.dll";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(uri, arquivoSistema);
@@ -336,7 +336,7 @@ namespace MonitoracaoSAT
                     case "3":
                         arquivoSistema = @"cfe\SAT\DLL\ELGIN\SAT Linker\dllsat.dll";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(uri, arquivoSistema);
@@ -349,7 +349,7 @@ namespace MonitoracaoSAT
                     case "4":
                         arquivoSistema = @"cfe\SAT\DLL\SWEDA\SS-1000\SATDLL_1_0_6_32_bits.dll";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(uri, arquivoSistema);
@@ -357,7 +357,7 @@ namespace MonitoracaoSAT
                     case "5":
                         arquivoSistema = @"cfe\SAT\DLL\SWEDA\SS-1000\SATDLL_1_0_6_32_bits.dll";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(uri, arquivoSistema);
@@ -365,7 +365,7 @@ namespace MonitoracaoSAT
                     case "6":
                         arquivoSistema = @"cfe\SAT\DLL\TANCA\TS-1000\SAT.dll";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(uri, arquivoSistema);
@@ -373,7 +373,7 @@ namespace MonitoracaoSAT
                     case "7":
                         arquivoSistema = @"cfe\SAT\DLL\DIMEP\DSAT\dllsat32bits.dll";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(uri, arquivoSistema);
@@ -381,7 +381,7 @@ namespace MonitoracaoSAT
                     case "8":
                         arquivoSistema = @"cfe\SAT\DLL\DIMEP\DSAT\dllsat64bits.dll";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(uri, arquivoSistema);
@@ -401,7 +401,7 @@ namespace MonitoracaoSAT
                             if (forcar_download && File.Exists(arq))
                                 File.Delete(arq);
 
-                            VerificaDllSATExiste(uri, arq);
+                            VerificaDllSATExiste(uri.Substring(0, uri.LastIndexOf('/') + 1) + Path.GetFileName(arq) + ".ZIP", arq);
                         }
 
                         break;
@@ -423,7 +423,7 @@ namespace MonitoracaoSAT
 
                         arquivoSistema = @"cfe\SAT\DLL\BEMATECH\RB-2000\bemasat.xml";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(Path.Combine(utilitarios.endereco_servidor, "SAT/DLL/BEMATECH/RB-1000%20FI/bemasat.xml.ZIP"), arquivoSistema);
@@ -438,7 +438,7 @@ namespace MonitoracaoSAT
 
                         arquivoSistema = @"cfe\SAT\DLL\ELGIN\Smart\dllsat.lib";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(Path.Combine(utilitarios.endereco_servidor, "SAT/DLL/ELGIN/Smart/dllsat.lib.ZIP"), arquivoSistema);
@@ -454,7 +454,7 @@ namespace MonitoracaoSAT
 
                         arquivoSistema = @"cfe\SAT\DLL\Nitere\NSAT4200\dllsat.lib";
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(Path.Combine(utilitarios.endereco_servidor, "SAT/DLL/ELGIN/Smart/dllsat.lib.ZIP"), arquivoSistema);
@@ -479,13 +479,13 @@ namespace MonitoracaoSAT
                     case "17":
                         arquivoSistema = @"cfe\SAT\DLL\BEMATECH\GO\BemaSAT32.dll"; //arquivo SAT Bematech
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(uri, arquivoSistema);
 
                         arquivoSistema = @"cfe\SAT\DLL\BEMATECH\GO\bemasat.xml";
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(Path.Combine(utilitarios.endereco_servidor, "SAT/DLL/BEMATECH/GO/bemasat.xml.ZIP"), arquivoSistema);
@@ -493,14 +493,17 @@ namespace MonitoracaoSAT
                     case "18":
                         arquivoSistema = @"cfe\SAT\DLL\BEMATECH\GO\BemaSAT64.dll"; //arquivo SAT Bematech
 
-                        if (forcar_download || File.Exists(arquivoSistema))
+                        if (forcar_download && File.Exists(arquivoSistema))
                             File.Delete(arquivoSistema);
 
                         VerificaDllSATExiste(uri, arquivoSistema);
                         break;
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         public void VerificaDllSATExiste(string uri, string arquivoSistema)
@@ -540,38 +543,38 @@ namespace MonitoracaoSAT
         {
             try
             {
-                WebClient client = new WebClient();
-
-                client = new WebClient();
-
-                Uri uri = new Uri(path);
-                client.Proxy = null;
-                client.DownloadFile(uri, arquivo);
+                using (WebClient client = new WebClient())
+                {
+                    Uri uri = new Uri(path);
+                    client.Proxy = null;
+                    client.DownloadFile(uri, arquivo);
+                }
 
                 if (metodoDescompacta == 0)
                 {
-                    FileStream file = File.OpenRead(arquivo);
+                    using (FileStream file = File.OpenRead(arquivo))
+                    {
+                        GZipStream gz = new GZipStream(file, CompressionMode.Decompress, true);
 
-                    GZipStream gz = new GZipStream(file, CompressionMode.Decompress, true);
+                        byte[] buffer = new byte[readAllBytesFromStream(gz)];
+                        gz.Close();
+                        file.Position = 0;
 
-                    byte[] buffer = new byte[readAllBytesFromStream(gz)];
-                    gz.Close();
-                    file.Position = 0;
+                        GZipStream gz2 = new GZipStream(file, CompressionMode.Decompress, false);
 
-                    GZipStream gz2 = new GZipStream(file, CompressionMode.Decompress, false);
+                        int lidos = 0;
+                        int lidosAgora;
+                        while (lidos < buffer.Length && (lidosAgora = gz2.Read(buffer, lidos, buffer.Length - lidos)) > 0)
+                            lidos += lidosAgora;
 
-                    int lidos = 0;
-                    int lidosAgora;
-                    while (lidos < buffer.Length && (lidosAgora = gz2.Read(buffer, lidos, buffer.Length - lidos)) > 0)
-                        lidos += lidosAgora;
+                        FileStream stream = System.IO.File.Create(Path.Combine(Path.GetDirectoryName(arquivo),
+                            Path.GetFileNameWithoutExtension(arquivo)),
+                            (int)buffer.Length);
+                        stream.Write(buffer, 0, buffer.Length);
 
-                    FileStream stream = System.IO.File.Create(Path.Combine(Path.GetDirectoryName(arquivo),
-                        Path.GetFileNameWithoutExtension(arquivo)),
-                        (int)buffer.Length);
-                    stream.Write(buffer, 0, buffer.Length);
-
-                    stream.Close();
-                    gz2.Close();
+                        stream.Close();
+                        gz2.Close();
+                    }
                 }
                 else if (metodoDescompacta == 1)
                 {
@@ -709,28 +712,30 @@ namespace MonitoracaoSAT
                             MailAddress msgDe = new MailAddress(EMailConfig.Email);// E-Mail do Rementente
                             MailAddress msgPara = new MailAddress(this.txtEmailContador.Text);// E-Mail do Destinatario
 
-                            MailMessage msg = new MailMessage(msgDe, msgPara);
-                            msg.Subject = "Arquivos digitais (XML) referente aos cupons fiscais eletrônicos (SAT) da Empresa  " + this.lblCNPJ.Text +"-" + this.lblNomeEmpresa.Text;
-                            msg.Body = "Prezado, \n\n" +
-                               " Segue em anexo os arquivos digitais (XML) referente aos cupons fiscais eletrônicos (SAT) emitidos entre o período " + dtInicio.Value.Date.ToString("dd/MM/yyyy") + " a " + dtFim.Value.Date.ToString("dd/MM/yyyy") + "." +
-                                "\n\nAtenciosamente,\n\n" + lblNomeEmpresa.Text;
+                            using (MailMessage msg = new MailMessage(msgDe, msgPara))
+                            {
+                                msg.Subject = "Arquivos digitais (XML) referente aos cupons fiscais eletrônicos (SAT) da Empresa  " + this.lblCNPJ.Text +"-" + this.lblNomeEmpresa.Text;
+                                msg.Body = "Prezado, \n\n" +
+                                   " Segue em anexo os arquivos digitais (XML) referente aos cupons fiscais eletrônicos (SAT) emitidos entre o período " + dtInicio.Value.Date.ToString("dd/MM/yyyy") + " a " + dtFim.Value.Date.ToString("dd/MM/yyyy") + "." +
+                                    "\n\nAtenciosamente,\n\n" + lblNomeEmpresa.Text;
 
-                            //Endereco para anexo de arquivos, aproveitando a criacao do objeto de mensagem
-                            msg.Attachments.Add(new Attachment(System.IO.Path.Combine(integrados, pasta + ".zip")));
+                                //Endereco para anexo de arquivos, aproveitando a criacao do objeto de mensagem
+                                msg.Attachments.Add(new Attachment(System.IO.Path.Combine(integrados, pasta + ".zip")));
 
-                            //aciona o objeto de envio de e-mail
-                            SmtpClient smtp = new SmtpClient(EMailConfig.Smtp); // Smtp
+                                //aciona o objeto de envio de e-mail
+                                SmtpClient smtp = new SmtpClient(EMailConfig.Smtp); // Smtp
 
-                            //envia o seu login e senha do e-mail, caso exija ou caso queira            
-                            smtp.EnableSsl = EMailConfig.Ssl.ToString().ToLower() == "true" ? true : false;
-                            smtp.Port = EMailConfig.Porta.ToString().Trim() != string.Empty ? Convert.ToInt32(EMailConfig.Porta.ToString().Trim()) : 0;
-                            smtp.Credentials = new NetworkCredential(EMailConfig.Email, EMailConfig.Senha); // Login, Senha
+                                //envia o seu login e senha do e-mail, caso exija ou caso queira            
+                                smtp.EnableSsl = EMailConfig.Ssl.ToString().ToLower() == "true" ? true : false;
+                                if (EMailConfig.Porta != 0)
+                                    smtp.Port = EMailConfig.Porta;
+                                smtp.Credentials = new NetworkCredential(EMailConfig.Email, EMailConfig.Senha); // Login, Senha
 
-                            // Envia a mensagem de email
-                            smtp.Send(msg);
+                                // Envia a mensagem de email
+                                smtp.Send(msg);
 
-                            msg.Dispose();
-                            smtp.Dispose();
+                                smtp.Dispose();
+                            }
 
                             MessageBox.Show("E-mail dos arquivos XML enviado com sucesso!", "Sucesso!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }

@@ -192,10 +192,10 @@ namespace MonitoracaoSAT {
                 if (!Directory.Exists("cfe\\logs")) Directory.CreateDirectory("cfe\\logs");
                 string arquivo = Path.Combine("cfe\\logs", "log do Aparelho " + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt");
 
-                StreamWriter sw = File.CreateText(arquivo);
-                sw.WriteLine(utilitarios.Base64Decode(lretorno[5]));
-                sw.WriteLine();
-                sw.Close();
+                using (StreamWriter sw = File.CreateText(arquivo)) {
+                    sw.WriteLine(utilitarios.Base64Decode(lretorno[5]));
+                    sw.WriteLine();
+                }
 
                 Process.Start("wordpad.exe", "\"" + arquivo + "\"");
                 MessageBox.Show("Log extraído com sucesso! Por favor abra com o WordPad.", "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

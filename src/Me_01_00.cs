@@ -548,6 +548,7 @@ namespace MonitoracaoSAT
             webBrowser.Navigate(caminho);
             frm.Controls.Add(webBrowser);
             frm.ShowDialog();
+            frm.Dispose();
         }
         //---------------------------------------------------------------------------------------
         private void grid_monitoracao_Scroll(object sender, ScrollEventArgs e)
@@ -639,6 +640,9 @@ namespace MonitoracaoSAT
 
         private void grid_monitoracao_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
+                return;
+
             grid_monitoracao.EndEdit();
 
             int id = Convert.ToInt32(Convert.ToInt32(grid_monitoracao.CurrentRow.Cells["nota"].Value));

@@ -51,8 +51,6 @@ namespace MonitoracaoSAT.Tests
         {
             Ui.Executar(() =>
             {
-                // O login procura o logotipo da empresa do login anterior
-                Programa.Entrar().Close();
                 string logo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "1.jpg");
                 new Bitmap(80, 80).Save(logo);
                 var f = Programa.EntrarNaConfiguracao();

@@ -43,6 +43,22 @@ namespace MonitoracaoSAT.Tests
         }
 
         [Fact]
+        public void Transmitir_SemVendaMarcadaNaoEnviaNada()
+        {
+            Ui.Executar(() =>
+            {
+                var f = Programa.Entrar();
+                SoSelecionar(f, 0);
+
+                f.btnTransmitir.PerformClick();
+
+                Assert.Equal(2L, Convert.ToInt64(Programa.Valor("SELECT count(*) FROM atividade_economica WHERE situacao = 20")));
+                Assert.Empty(Ui.Mensagens);
+                f.Close();
+            });
+        }
+
+        [Fact]
         public void Transmitir_ErroDoAparelhoMarcaAVendaComErro()
         {
             Ui.Executar(() =>

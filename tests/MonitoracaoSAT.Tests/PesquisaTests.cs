@@ -25,6 +25,7 @@ namespace MonitoracaoSAT.Tests
                 Assert.Equal(new object[] { 0, 0 }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["nota"].Value).ToArray());
                 Assert.Equal(Color.Navy, grid.Rows[0].DefaultCellStyle.ForeColor);
                 Assert.Equal("42,50", Ui.Campo<Label>(f, "lblTotal").Text);
+                Ui.Chamar(f, "grid_monitoracao_CellDoubleClick", grid, new DataGridViewCellEventArgs(-1, 0));
 
                 Programa.Marcar(f, "rbTransmitidas");
                 Assert.Equal(new[] { 105, 104 }, Pedidos(f));
@@ -47,6 +48,7 @@ namespace MonitoracaoSAT.Tests
                 Ui.Campo<ToolStripButton>(f, "btnPesquisar").PerformClick();
                 Assert.Empty(Pedidos(f));
                 Assert.Equal("0,00", Ui.Campo<Label>(f, "lblTotal").Text);
+                Ui.Chamar(f, "grid_monitoracao_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, -1));
                 f.Close();
             });
         }
