@@ -110,7 +110,7 @@ namespace MonitoracaoSAT
         /// <summary>
         /// Pressing Enter in the box acts like clicking the access button.
         /// </summary>
-        private void textBox1_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        private void txtCNPJ_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {
@@ -151,14 +151,14 @@ namespace MonitoracaoSAT
             if (String.IsNullOrEmpty(txtCNPJ.Text.Trim()))
             {
                 MessageBox.Show("ID não pode ser nulo !!!", "Erro !!!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                rbTimer.Visible = false;
+                ckTimer.Visible = false;
                 return;                
             }
             else
             {
                 bool bAutorizado = false;
 
-                rbTimer.Visible = true;
+                ckTimer.Visible = true;
 
                 if (txtCNPJ.Text.Trim() != "11222333000181")
                 {

@@ -163,7 +163,7 @@ namespace MonitoracaoSAT
             if (!em_processo)
             {
                 rbTransmitir.Checked = true;
-                rbTodas_CheckedChanged(rbTransmitir, new EventArgs());
+                rbSituacao_CheckedChanged(rbTransmitir, new EventArgs());
 
                 if (grid_monitoracao.Rows.Count > 0)
                 {
@@ -220,7 +220,7 @@ namespace MonitoracaoSAT
         {
             if (FormWindowState.Minimized == this.WindowState)
             {
-                if (rbTimer.Checked)
+                if (ckTimer.Checked)
                 {
                     notifyIcon1.Visible = true;
                     notifyIcon1.ShowBalloonTip(500);
@@ -238,9 +238,9 @@ namespace MonitoracaoSAT
         
         private void fecharMonitoraçãoSATToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            rbTimer.Checked = false;
+            ckTimer.Checked = false;
             
-            rbTimer_Click(new object(), new EventArgs());
+            ckTimer_Click(new object(), new EventArgs());
 
             this.Close();
         }
@@ -261,11 +261,11 @@ namespace MonitoracaoSAT
         public void RetornaTelaPrincipal()
         {
             this.Show();
-            rbTimer_Click(new object(), new EventArgs());
+            ckTimer_Click(new object(), new EventArgs());
 
             this.WindowState = FormWindowState.Normal;
             Me_01_00_Resize(new object(), new EventArgs());
-            rbTimer.Checked = false;
+            ckTimer.Checked = false;
         }
         
         private void Me_01_00_FormClosed(object sender, FormClosedEventArgs e)
@@ -277,14 +277,14 @@ namespace MonitoracaoSAT
             catch { }
         }
 
-        private void rbTimer_Click(object sender, EventArgs e)
+        private void ckTimer_Click(object sender, EventArgs e)
         {
-            if (rbTimer.Checked)
+            if (ckTimer.Checked)
             {
                 if (!timer1.Enabled)
                 {
                     rbTransmitir.Checked = true;
-                    rbTodas_CheckedChanged(rbTransmitir, new EventArgs());
+                    rbSituacao_CheckedChanged(rbTransmitir, new EventArgs());
                     timer1.Enabled = true;
                     timer1.Start();
                     LiberaBloqueiaCampos(false);

@@ -74,7 +74,7 @@ namespace MonitoracaoSAT
             this.pnInferior = new System.Windows.Forms.Panel();
             this.label19 = new System.Windows.Forms.Label();
             this.lblTotal = new System.Windows.Forms.Label();
-            this.rbTimer = new System.Windows.Forms.CheckBox();
+            this.ckTimer = new System.Windows.Forms.CheckBox();
             this.btnTransmitir = new Meus_Controles.Button_2();
             this.panel1 = new System.Windows.Forms.Panel();
             this.label8 = new System.Windows.Forms.Label();
@@ -142,7 +142,7 @@ namespace MonitoracaoSAT
             this.btnSalvaConfig = new Meus_Controles.Button_2();
             this.btnAtualizaDll = new Meus_Controles.BotaoGrad2();
             this.btnExtraiLogs = new Meus_Controles.Button_2();
-            this.button_21 = new Meus_Controles.Button_2();
+            this.btnEstornoManual = new Meus_Controles.Button_2();
             this.btnAtualizarAssinatura = new Meus_Controles.BotaoGrad2();
             ((System.ComponentModel.ISupportInitialize)(this.dts)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.monitoracao)).BeginInit();
@@ -398,7 +398,7 @@ namespace MonitoracaoSAT
             this.txtCNPJ.TabIndex = 1;
             this.txtCNPJ.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtCNPJ_KeyUp);
             this.txtCNPJ.MouseDown += new System.Windows.Forms.MouseEventHandler(this.txtCNPJ_MouseDown);
-            this.txtCNPJ.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.textBox1_PreviewKeyDown);
+            this.txtCNPJ.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.txtCNPJ_PreviewKeyDown);
             // 
             // btnAcessar
             // 
@@ -699,7 +699,7 @@ namespace MonitoracaoSAT
             // 
             this.pnInferior.Controls.Add(this.label19);
             this.pnInferior.Controls.Add(this.lblTotal);
-            this.pnInferior.Controls.Add(this.rbTimer);
+            this.pnInferior.Controls.Add(this.ckTimer);
             this.pnInferior.Controls.Add(this.btnTransmitir);
             this.pnInferior.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pnInferior.Location = new System.Drawing.Point(3, 505);
@@ -728,17 +728,17 @@ namespace MonitoracaoSAT
             this.lblTotal.TabIndex = 1;
             this.lblTotal.Text = "0,00";
             // 
-            // rbTimer
+            // ckTimer
             // 
-            this.rbTimer.AutoSize = true;
-            this.rbTimer.Location = new System.Drawing.Point(220, 13);
-            this.rbTimer.Name = "rbTimer";
-            this.rbTimer.Size = new System.Drawing.Size(156, 17);
-            this.rbTimer.TabIndex = 2;
-            this.rbTimer.Text = "Monitoramento automático";
-            this.rbTimer.UseVisualStyleBackColor = true;
-            this.rbTimer.Visible = false;
-            this.rbTimer.Click += new System.EventHandler(this.rbTimer_Click);
+            this.ckTimer.AutoSize = true;
+            this.ckTimer.Location = new System.Drawing.Point(220, 13);
+            this.ckTimer.Name = "ckTimer";
+            this.ckTimer.Size = new System.Drawing.Size(156, 17);
+            this.ckTimer.TabIndex = 2;
+            this.ckTimer.Text = "Monitoramento automático";
+            this.ckTimer.UseVisualStyleBackColor = true;
+            this.ckTimer.Visible = false;
+            this.ckTimer.Click += new System.EventHandler(this.ckTimer_Click);
             // 
             // btnTransmitir
             // 
@@ -821,7 +821,7 @@ namespace MonitoracaoSAT
             this.rbTransmitir.TabIndex = 0;
             this.rbTransmitir.Text = "A transmitir";
             this.rbTransmitir.UseVisualStyleBackColor = true;
-            this.rbTransmitir.CheckedChanged += new System.EventHandler(this.rbTodas_CheckedChanged);
+            this.rbTransmitir.CheckedChanged += new System.EventHandler(this.rbSituacao_CheckedChanged);
             // 
             // rbTransmitidas
             // 
@@ -832,7 +832,7 @@ namespace MonitoracaoSAT
             this.rbTransmitidas.TabIndex = 1;
             this.rbTransmitidas.Text = "Transmitidas";
             this.rbTransmitidas.UseVisualStyleBackColor = true;
-            this.rbTransmitidas.CheckedChanged += new System.EventHandler(this.rbTodas_CheckedChanged);
+            this.rbTransmitidas.CheckedChanged += new System.EventHandler(this.rbSituacao_CheckedChanged);
             // 
             // rbCancelada
             // 
@@ -843,7 +843,7 @@ namespace MonitoracaoSAT
             this.rbCancelada.TabIndex = 2;
             this.rbCancelada.Text = "Canceladas";
             this.rbCancelada.UseVisualStyleBackColor = true;
-            this.rbCancelada.CheckedChanged += new System.EventHandler(this.rbTodas_CheckedChanged);
+            this.rbCancelada.CheckedChanged += new System.EventHandler(this.rbSituacao_CheckedChanged);
             // 
             // rbCriticas
             // 
@@ -854,7 +854,7 @@ namespace MonitoracaoSAT
             this.rbCriticas.TabIndex = 3;
             this.rbCriticas.Text = "Com erro";
             this.rbCriticas.UseVisualStyleBackColor = true;
-            this.rbCriticas.CheckedChanged += new System.EventHandler(this.rbTodas_CheckedChanged);
+            this.rbCriticas.CheckedChanged += new System.EventHandler(this.rbSituacao_CheckedChanged);
             // 
             // panel2
             // 
@@ -1387,7 +1387,7 @@ namespace MonitoracaoSAT
             this.panel4.Controls.Add(this.btnSalvaConfig);
             this.panel4.Controls.Add(this.btnAtualizaDll);
             this.panel4.Controls.Add(this.btnExtraiLogs);
-            this.panel4.Controls.Add(this.button_21);
+            this.panel4.Controls.Add(this.btnEstornoManual);
             this.panel4.Controls.Add(this.btnAtualizarAssinatura);
             this.panel4.Location = new System.Drawing.Point(8, 416);
             this.panel4.Name = "panel4";
@@ -1425,15 +1425,15 @@ namespace MonitoracaoSAT
             this.btnExtraiLogs.UseVisualStyleBackColor = true;
             this.btnExtraiLogs.Click += new System.EventHandler(this.btnExtraiLogs_Click);
             // 
-            // button_21
+            // btnEstornoManual
             // 
-            this.button_21.Location = new System.Drawing.Point(420, 5);
-            this.button_21.Name = "button_21";
-            this.button_21.Size = new System.Drawing.Size(130, 30);
-            this.button_21.TabIndex = 3;
-            this.button_21.Text = "Estorno manual";
-            this.button_21.UseVisualStyleBackColor = true;
-            this.button_21.Click += new System.EventHandler(this.button_21_Click);
+            this.btnEstornoManual.Location = new System.Drawing.Point(420, 5);
+            this.btnEstornoManual.Name = "btnEstornoManual";
+            this.btnEstornoManual.Size = new System.Drawing.Size(130, 30);
+            this.btnEstornoManual.TabIndex = 3;
+            this.btnEstornoManual.Text = "Estorno manual";
+            this.btnEstornoManual.UseVisualStyleBackColor = true;
+            this.btnEstornoManual.Click += new System.EventHandler(this.btnEstornoManual_Click);
             // 
             // btnAtualizarAssinatura
             // 
@@ -1457,7 +1457,7 @@ namespace MonitoracaoSAT
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Monitoração SAT";
             this.Activated += new System.EventHandler(this.Me_01_00_Activated);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Ns_04_20_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Me_01_00_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Me_01_00_FormClosed);
             this.Load += new System.EventHandler(this.Me_01_00_Load);
             this.Shown += new System.EventHandler(this.Me_01_00_Shown);

@@ -204,7 +204,7 @@ namespace MonitoracaoSAT {
             }
         }
 
-        private void button_21_Click(object sender, EventArgs e) {
+        private void btnEstornoManual_Click(object sender, EventArgs e) {
             estorno f = new estorno( 0 ); 
         }
 

@@ -137,7 +137,7 @@ namespace MonitoracaoSAT
         public Meus_Controles.Button_2 btnExcluirImagem;
         public Meus_Controles.Button_2 btnInserirImagem;
         public System.Windows.Forms.CheckBox ckImpressaoDireta;
-        public System.Windows.Forms.CheckBox rbTimer;
+        public System.Windows.Forms.CheckBox ckTimer;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem pararCronômetroEVoltarAoSistemaToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem fecharMonitoraçãoSATToolStripMenuItem;
@@ -186,7 +186,7 @@ namespace MonitoracaoSAT
         private System.Windows.Forms.DataGridViewTextBoxColumn clienteidDataGridViewTextBoxColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn record_id;
         public Meus_Controles.Button_2 btnExtraiLogs;
-        public Meus_Controles.Button_2 button_21;
+        public Meus_Controles.Button_2 btnEstornoManual;
         public Meus_Controles.BotaoGrad2 btnAtualizarAssinatura;
         public Meus_Controles.BotaoGrad2 btnAtualizaDll;
         private System.Windows.Forms.Label lblImpressoraPadrao;
@@ -369,7 +369,7 @@ namespace MonitoracaoSAT
             }
         }
 
-        private void rbTodas_CheckedChanged(object sender, EventArgs e)
+        private void rbSituacao_CheckedChanged(object sender, EventArgs e)
         {
             switch (((RadioButton)(sender)).Name)
             {
@@ -620,7 +620,7 @@ namespace MonitoracaoSAT
         {
         }
 
-        private void Ns_04_20_FormClosing(object sender, FormClosingEventArgs e)
+        private void Me_01_00_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (this.protocolandoRPS == true)
             {

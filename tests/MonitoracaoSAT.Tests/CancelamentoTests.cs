@@ -75,7 +75,7 @@ namespace MonitoracaoSAT.Tests
                 var f = Programa.EntrarNaConfiguracao();
                 new classes.comandos_sql().RetornaUpdate("UPDATE caixa_movimento SET modelo_nota = 22 WHERE pedido = 101");
 
-                f.button_21.PerformClick();
+                f.btnEstornoManual.PerformClick();
 
                 Assert.Equal(false, Programa.Valor("SELECT situacao FROM pedido WHERE pedido = 101"));
                 Assert.Equal(-1, Programa.Valor("SELECT caixa_id FROM caixa_movimento WHERE pedido = 101"));

@@ -100,8 +100,8 @@ namespace MonitoracaoSAT.Tests
                 var f = Programa.Entrar();
                 var timer = Ui.Campo<Timer>(f, "timer1");
 
-                f.rbTimer.Checked = true;
-                Ui.Chamar(f, "rbTimer_Click", f.rbTimer, EventArgs.Empty);
+                f.ckTimer.Checked = true;
+                Ui.Chamar(f, "ckTimer_Click", f.ckTimer, EventArgs.Empty);
                 Assert.True(timer.Enabled);
                 Assert.False(Ui.Campo<GroupBox>(f, "groupBoxCustom1").Enabled);
 
@@ -111,7 +111,7 @@ namespace MonitoracaoSAT.Tests
                 Ui.Campo<ContextMenuStrip>(f, "contextMenuStrip1").Items[0].PerformClick();
                 Assert.False(timer.Enabled);
                 Assert.True(Ui.Campo<GroupBox>(f, "groupBoxCustom1").Enabled);
-                Assert.False(f.rbTimer.Checked);
+                Assert.False(f.ckTimer.Checked);
                 f.Close();
             });
         }
