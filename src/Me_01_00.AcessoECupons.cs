@@ -24,15 +24,15 @@ namespace MonitoracaoSAT
             System.Security.Cryptography.X509Certificates.X509Store store = new System.Security.Cryptography.X509Certificates.X509Store("MY", System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
 
             store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.OpenExistingOnly);
-            System.Security.Cryptography.X509Certificates.X509Certificate2Collection scollection = store.Certificates;
+            System.Security.Cryptography.X509Certificates.X509Certificate2Collection certificados = store.Certificates;
 
-            System.Security.Cryptography.X509Certificates.X509Certificate2Collection collection = scollection.Find(System.Security.Cryptography.X509Certificates.X509FindType.FindByTimeValid, DateTime.Now, false);
-            System.Security.Cryptography.X509Certificates.X509Certificate2Collection collection1 = scollection.Find(
+            System.Security.Cryptography.X509Certificates.X509Certificate2Collection certificadosValidos = certificados.Find(System.Security.Cryptography.X509Certificates.X509FindType.FindByTimeValid, DateTime.Now, false);
+            System.Security.Cryptography.X509Certificates.X509Certificate2Collection certificadosAssinatura = certificados.Find(
                             System.Security.Cryptography.X509Certificates.X509FindType.FindByKeyUsage,
                             System.Security.Cryptography.X509Certificates.X509KeyUsageFlags.DigitalSignature, false);
-            System.Security.Cryptography.X509Certificates.X509Certificate2Collection collection2 = System.Security.Cryptography.X509Certificates.X509Certificate2UI.SelectFromCollection(collection1, "Certificado(s) Digital(is) disponível(is)", "Selecione o certificado digital para uso no aplicativo", System.Security.Cryptography.X509Certificates.X509SelectionFlag.SingleSelection);
+            System.Security.Cryptography.X509Certificates.X509Certificate2Collection certificadosEscolhidos = System.Security.Cryptography.X509Certificates.X509Certificate2UI.SelectFromCollection(certificadosAssinatura, "Certificado(s) Digital(is) disponível(is)", "Selecione o certificado digital para uso no aplicativo", System.Security.Cryptography.X509Certificates.X509SelectionFlag.SingleSelection);
 
-            if (collection2.Count == 0)
+            if (certificadosEscolhidos.Count == 0)
             {
                 String sMensagem = "Nenhum certificado digital foi selecionado ou o certificado selecionado está com problemas.";
                 MessageBox.Show(sMensagem, "Advertência", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -40,7 +40,7 @@ namespace MonitoracaoSAT
             }
             else
             {
-                x509 = collection2[0];
+                x509 = certificadosEscolhidos[0];
                 oCertificado = x509;
                 ret = true;
             }
@@ -58,17 +58,17 @@ namespace MonitoracaoSAT
             System.Security.Cryptography.X509Certificates.X509Store store = new System.Security.Cryptography.X509Certificates.X509Store("MY", System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
 
             store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.OpenExistingOnly);
-            System.Security.Cryptography.X509Certificates.X509Certificate2Collection scollection = store.Certificates;
+            System.Security.Cryptography.X509Certificates.X509Certificate2Collection certificados = store.Certificates;
 
-            System.Security.Cryptography.X509Certificates.X509Certificate2Collection collection = scollection.Find(System.Security.Cryptography.X509Certificates.X509FindType.FindBySubjectDistinguishedName, certificado_SubjectName, false);
+            System.Security.Cryptography.X509Certificates.X509Certificate2Collection certificadosEncontrados = certificados.Find(System.Security.Cryptography.X509Certificates.X509FindType.FindBySubjectDistinguishedName, certificado_SubjectName, false);
 
-            if (collection.Count == 0)
+            if (certificadosEncontrados.Count == 0)
             {
                 //Não existe certificado cadastrado
             }
             else
             {
-                oCertificado = collection[0];
+                oCertificado = certificadosEncontrados[0];
                 validade = oCertificado.GetExpirationDateString();
             }
 
@@ -541,8 +541,8 @@ namespace MonitoracaoSAT
                                     " AND empresa_id = " + Empresa.ToString() +
                                     " AND pedido = " + pedidoCupom.ToString());
 
-                                long i_body = ConsultaSQL.RetornaUpdate(listaSqlCupom);
-                                if (i_body > 0)
+                                long atualizados = ConsultaSQL.RetornaUpdate(listaSqlCupom);
+                                if (atualizados > 0)
                                     notifyIcon1.ShowBalloonTip(3000, "Informação", "Cupom " + dsCFe.Tables["ide"].Rows[0]["nCFe"].ToString() + " emitido com sucesso! ", ToolTipIcon.Info);
                             }
                             catch (Exception ex)
@@ -557,9 +557,9 @@ namespace MonitoracaoSAT
                             {
                                 int iPedido = Convert.ToInt32(nfe.Rows[row]["pedido"]);
                                 MonitoracaoSAT.classes.monta_nfe note2 = new MonitoracaoSAT.classes.monta_nfe(iPedido, 22, 22, ambiente_nota, 1);
-                                DataRow[] maria2 = dts.Tables["monitoracao"].Select("pedido = " + iPedido.ToString());
+                                DataRow[] drMonitoracao = dts.Tables["monitoracao"].Select("pedido = " + iPedido.ToString());
 
-                                if (maria2.Length > 0)
+                                if (drMonitoracao.Length > 0)
                                 {
                                     // The first four characters of the printer type select the
                                     // path. This matches how the type is restored from setting

@@ -193,15 +193,15 @@ namespace MonitoracaoSAT
             }
         }
 
-        private Bitmap ajustar_imagem(FileStream Filename)
+        private Bitmap ajustar_imagem(FileStream arquivo)
         {
-            using (Bitmap bmp = new Bitmap(Filename))
+            using (Bitmap bmp = new Bitmap(arquivo))
                 return new Bitmap(bmp, 80, 80);
         }
 
-        private Bitmap ajustar_imagem(string Filename)
+        private Bitmap ajustar_imagem(string arquivo)
         {
-            using (Bitmap bmp = new Bitmap(Filename))
+            using (Bitmap bmp = new Bitmap(arquivo))
                 return new Bitmap(bmp, 80, 80);
         }
 
@@ -580,11 +580,11 @@ namespace MonitoracaoSAT
                 {
                     try
                     {
-                        using (ZipFile zip1 = Ionic.Zip.ZipFile.Read(arquivo))
+                        using (ZipFile zip = Ionic.Zip.ZipFile.Read(arquivo))
                         {
                             // here, we extract every entry, but we could extract conditionally
                             // based on entry name,size,date,checkbox status, etc.  
-                            zip1.ExtractAll("atualizacao", ExtractExistingFileAction.OverwriteSilently);
+                            zip.ExtractAll("atualizacao", ExtractExistingFileAction.OverwriteSilently);
                         }
                     }
                     catch (Exception ex)

@@ -85,9 +85,9 @@ namespace MonitoracaoSAT {
         private void btnAtualizaDll_Click(object sender, EventArgs e) {
             DataRow[] drs = dtEquipSAT.Select("modelo = '" + cbModeloSAT.Text.Replace("'", "''") + "'");
             if (drs.Length != 0) {
-                DataRow[] drs2 = dtEquipSAT.Select("numero = '" + drs[0]["numero"].ToString() + "'");
+                DataRow[] drsDll = dtEquipSAT.Select("numero = '" + drs[0]["numero"].ToString() + "'");
                 if (drs.Length != 0)
-                    VerificaDownloadDLLSAT(drs[0]["numero"].ToString(), drs2[0]["dllFTP"].ToString(), true);
+                    VerificaDownloadDLLSAT(drs[0]["numero"].ToString(), drsDll[0]["dllFTP"].ToString(), true);
                 VerificaDownloadDLLImpressora(cbTipoImpressoraSAT.Text.Substring(0, 4));
             }
         }
@@ -186,14 +186,14 @@ namespace MonitoracaoSAT {
                 }
 
                 ComunicacaoSAT cSAT = new ComunicacaoSAT(modelo, txtCodAtivacaoSAT.Text.Trim());
-                string[] lretorno = new string[0];
-                lretorno = cSAT.ExtrairLogs().Split('|');
+                string[] aRetorno = new string[0];
+                aRetorno = cSAT.ExtrairLogs().Split('|');
 
                 if (!Directory.Exists("cfe\\logs")) Directory.CreateDirectory("cfe\\logs");
                 string arquivo = Path.Combine("cfe\\logs", "log do Aparelho " + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt");
 
                 using (StreamWriter sw = File.CreateText(arquivo)) {
-                    sw.WriteLine(utilitarios.Base64Decode(lretorno[5]));
+                    sw.WriteLine(utilitarios.Base64Decode(aRetorno[5]));
                     sw.WriteLine();
                 }
 

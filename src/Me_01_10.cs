@@ -41,44 +41,44 @@ namespace MonitoracaoSAT
 
             DataRow emit = ds.Tables["emit"].Rows[0];
             DataRow ender = ds.Tables["enderEmit"].Rows[0];
-            string linha = new string('-', 48);
+            string separador = new string('-', 48);
 
-            List<string> l = new List<string>();
-            l.Add(emit["xNome"].ToString());
-            l.Add("CNPJ: " + utilitarios.RetornaMascaraCPFCNPJ(emit["CNPJ"].ToString()) + "  IE: " + emit["IE"]);
-            l.Add(ender["xLgr"] + ", " + ender["nro"] + " - " + ender["xBairro"]);
-            l.Add(ender["xMun"] + " - CEP " + utilitarios.RetornaMascaraCep(ender["CEP"].ToString()));
-            l.Add(linha);
-            l.Add("Extrato No. " + ds.Tables["ide"].Rows[0]["nCFe"] + " do CUPOM FISCAL ELETRÔNICO - SAT");
-            l.Add(linha);
-            l.Add("#   COD DESC QTD UN VL UN R$        VL ITEM R$");
+            List<string> linhas = new List<string>();
+            linhas.Add(emit["xNome"].ToString());
+            linhas.Add("CNPJ: " + utilitarios.RetornaMascaraCPFCNPJ(emit["CNPJ"].ToString()) + "  IE: " + emit["IE"]);
+            linhas.Add(ender["xLgr"] + ", " + ender["nro"] + " - " + ender["xBairro"]);
+            linhas.Add(ender["xMun"] + " - CEP " + utilitarios.RetornaMascaraCep(ender["CEP"].ToString()));
+            linhas.Add(separador);
+            linhas.Add("Extrato No. " + ds.Tables["ide"].Rows[0]["nCFe"] + " do CUPOM FISCAL ELETRÔNICO - SAT");
+            linhas.Add(separador);
+            linhas.Add("#   COD DESC QTD UN VL UN R$        VL ITEM R$");
 
             DataTable prod = ds.Tables["prod"];
             for (int i = 0; i < prod.Rows.Count; i++)
             {
                 DataRow p = prod.Rows[i];
-                l.Add((i + 1).ToString().PadLeft(3, '0') + " " + p["cProd"] + " " + p["xProd"]);
-                l.Add(("    " + impressoras_nao_fiscais.Valor(p["qCom"].ToString()) + " " + p["uCom"] + " X "
+                linhas.Add((i + 1).ToString().PadLeft(3, '0') + " " + p["cProd"] + " " + p["xProd"]);
+                linhas.Add(("    " + impressoras_nao_fiscais.Valor(p["qCom"].ToString()) + " " + p["uCom"] + " X "
                        + impressoras_nao_fiscais.Valor(p["vUnCom"].ToString())).PadRight(36)
                       + impressoras_nao_fiscais.Valor(p["vItem"].ToString()).PadLeft(12));
             }
 
-            l.Add(linha);
-            l.Add("TOTAL R$" + impressoras_nao_fiscais.Valor(ds.Tables["total"].Rows[0]["vCFe"].ToString()).PadLeft(40));
+            linhas.Add(separador);
+            linhas.Add("TOTAL R$" + impressoras_nao_fiscais.Valor(ds.Tables["total"].Rows[0]["vCFe"].ToString()).PadLeft(40));
 
             monta_nfe nfe = new monta_nfe(0, 0, 0, 0, 0);
             foreach (DataRow mp in ds.Tables["MP"].Rows)
-                l.Add(nfe.PegaFormaPagto(mp["cMP"].ToString()).PadRight(36) + impressoras_nao_fiscais.Valor(mp["vMP"].ToString()).PadLeft(12));
+                linhas.Add(nfe.PegaFormaPagto(mp["cMP"].ToString()).PadRight(36) + impressoras_nao_fiscais.Valor(mp["vMP"].ToString()).PadLeft(12));
 
-            l.Add(linha);
+            linhas.Add(separador);
             string chave = ds.Tables["infCFe"].Rows[0]["Id"].ToString().Replace("CFe", "");
             string chaveAgrupada = "";
             for (int i = 0; i < chave.Length; i += 4)
                 chaveAgrupada += (i > 0 ? " " : "") + chave.Substring(i, Math.Min(4, chave.Length - i));
-            l.Add("Chave de acesso:");
-            l.Add(chaveAgrupada);
+            linhas.Add("Chave de acesso:");
+            linhas.Add(chaveAgrupada);
 
-            return l.ToArray();
+            return linhas.ToArray();
         }
 
         private void Me_01_10_Load(object sender, EventArgs e)

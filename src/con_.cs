@@ -19,7 +19,7 @@ namespace MonitoracaoSAT
             ws_.Proxy = objProxy;
 
             wsCliWelnozo.SegurancaAutenticadaCliWelnozo objSegurancaAutenticadaCliWelnozo = new wsCliWelnozo.SegurancaAutenticadaCliWelnozo();
-            objSegurancaAutenticadaCliWelnozo.Senha = classes.utilitarios.desc_x("ENCRYPTED_PASSWORD_PLACEHOLDER".ToString());
+            objSegurancaAutenticadaCliWelnozo.Senha = classes.utilitarios.DescriptografarAES("ENCRYPTED_PASSWORD_PLACEHOLDER".ToString());
 
             ws_.SegurancaAutenticadaCliWelnozoValue = objSegurancaAutenticadaCliWelnozo;
 

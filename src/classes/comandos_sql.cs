@@ -184,11 +184,11 @@ namespace MonitoracaoSAT.classes
 
             #endregion
 
-            string[] drives = MonitoracaoSAT.Properties.Settings.Default.ConnectionString.Split(';');
+            string[] parametros = MonitoracaoSAT.Properties.Settings.Default.ConnectionString.Split(';');
 
             int index = 1;
 
-            if (drives.Length > 0)
+            if (parametros.Length > 0)
                 banco_local = (!(index == 1));
 
             if (index == 1)
@@ -197,18 +197,18 @@ namespace MonitoracaoSAT.classes
             }
             else
             {
-                drives = "database=welnozo1;server=192.168.0.254;port=5431;uid=welnozo1;pwd=<SENHA_BANCO>;TrustServerCertificate=false;ClientEncoding=UNICODE".Split(';');
+                parametros = "database=welnozo1;server=192.168.0.254;port=5431;uid=welnozo1;pwd=<SENHA_BANCO>;TrustServerCertificate=false;ClientEncoding=UNICODE".Split(';');
 
-                foreach (string drive in drives)
+                foreach (string parametro in parametros)
                 {
-                    if (!string.IsNullOrEmpty(drive))
+                    if (!string.IsNullOrEmpty(parametro))
                     {
-                        if (drive.Contains("database=")) connString = "DATABASE=" + drive.Substring(9);
-                        if (drive.Contains("server=")) connString = connString + ";SERVER=" + drive.Substring(7);
-                        if (drive.Contains("port=")) connString = connString + ";PORT=" + drive.Substring(5);
-                        if (drive.Contains("uid=")) connString = connString + ";UID=" + drive.Substring(4);
-                        if (drive.Contains("pwd=")) connString = connString + ";PASSWORD=" + drive.Substring(4);
-                        if (drive.Contains("TrustServerCertificate=")) connString += ";TrustServerCertificate=false";
+                        if (parametro.Contains("database=")) connString = "DATABASE=" + parametro.Substring(9);
+                        if (parametro.Contains("server=")) connString = connString + ";SERVER=" + parametro.Substring(7);
+                        if (parametro.Contains("port=")) connString = connString + ";PORT=" + parametro.Substring(5);
+                        if (parametro.Contains("uid=")) connString = connString + ";UID=" + parametro.Substring(4);
+                        if (parametro.Contains("pwd=")) connString = connString + ";PASSWORD=" + parametro.Substring(4);
+                        if (parametro.Contains("TrustServerCertificate=")) connString += ";TrustServerCertificate=false";
                     }
                     connString += ";ClientEncoding=UNICODE;Pooling=False";
                 }
@@ -222,7 +222,7 @@ namespace MonitoracaoSAT.classes
             if (banco_local)
             {
                 con = new NpgsqlConnection(connString);
-                NpgsqlCommand comand = new NpgsqlCommand();
+                NpgsqlCommand comando = new NpgsqlCommand();
 
                 DataSet ds = new DataSet();
 
@@ -230,15 +230,15 @@ namespace MonitoracaoSAT.classes
                 {
                     con.Open();
 
-                    comand.Connection = con;
-                    comand.CommandText = str_;
-                    comand.CommandType = CommandType.Text;
-                    comand.CommandTimeout = Timeout;
+                    comando.Connection = con;
+                    comando.CommandText = str_;
+                    comando.CommandType = CommandType.Text;
+                    comando.CommandTimeout = Timeout;
 
-                    NpgsqlDataAdapter dap = new NpgsqlDataAdapter();
-                    dap.SelectCommand = comand;
+                    NpgsqlDataAdapter adaptador = new NpgsqlDataAdapter();
+                    adaptador.SelectCommand = comando;
 
-                    dap.Fill(ds);
+                    adaptador.Fill(ds);
 
                     return ds;
                 }
@@ -265,7 +265,7 @@ namespace MonitoracaoSAT.classes
                 {
                     con.Close();
                     con.Dispose();
-                    comand.Dispose();
+                    comando.Dispose();
                 }
             }
             else
@@ -299,7 +299,7 @@ namespace MonitoracaoSAT.classes
             if (banco_local)
             {
                 con = new NpgsqlConnection(connString);
-                NpgsqlCommand comand = new NpgsqlCommand();
+                NpgsqlCommand comando = new NpgsqlCommand();
 
                 try
                 {
@@ -307,15 +307,15 @@ namespace MonitoracaoSAT.classes
 
                     con.Open();
 
-                    comand.Connection = con;
-                    comand.CommandText = string.Join(";", str_);
-                    comand.CommandType = CommandType.Text;
-                    comand.CommandTimeout = Timeout;
+                    comando.Connection = con;
+                    comando.CommandText = string.Join(";", str_);
+                    comando.CommandType = CommandType.Text;
+                    comando.CommandTimeout = Timeout;
 
-                    NpgsqlDataAdapter dap = new NpgsqlDataAdapter();
-                    dap.SelectCommand = comand;
-                    dap.FillLoadOption = LoadOption.Upsert;
-                    dap.Fill(ds_);
+                    NpgsqlDataAdapter adaptador = new NpgsqlDataAdapter();
+                    adaptador.SelectCommand = comando;
+                    adaptador.FillLoadOption = LoadOption.Upsert;
+                    adaptador.Fill(ds_);
 
                     return ds_;
                 }
@@ -342,7 +342,7 @@ namespace MonitoracaoSAT.classes
                 {
                     con.Close();
                     con.Dispose();
-                    comand.Dispose();
+                    comando.Dispose();
                 }
             }
             else
@@ -526,15 +526,15 @@ namespace MonitoracaoSAT.classes
 
             using (var httpClient = new HttpClient())
             {
-                string s = HttpUtility.UrlEncode(string.Join(";", str_), System.Text.Encoding.UTF8);
-                byte[] encbuff = System.Text.Encoding.UTF8.GetBytes(s);
-                string plainstring = Convert.ToBase64String(encbuff);
+                string sql_codificado = HttpUtility.UrlEncode(string.Join(";", str_), System.Text.Encoding.UTF8);
+                byte[] bytes_sql = System.Text.Encoding.UTF8.GetBytes(sql_codificado);
+                string sql_base64 = Convert.ToBase64String(bytes_sql);
 
-                string str__ = plainstring;
+                string str__ = sql_base64;
 
                 httpClient.DefaultRequestHeaders.Add("ApiKey", "<API_KEY>");
 
-                var content = new StringContent(plainstring, System.Text.Encoding.UTF8, "plain/text");
+                var content = new StringContent(sql_base64, System.Text.Encoding.UTF8, "plain/text");
 
                 var result = httpClient.PostAsync(new Uri(URLUtilizar + "/conexao/RetornaDataset"), content);
                 if (result.Result.StatusCode == HttpStatusCode.OK)
@@ -562,16 +562,16 @@ namespace MonitoracaoSAT.classes
 
             using (var httpClient = new HttpClient())
             {
-                string s = HttpUtility.UrlEncode(string.Join(";", str_), System.Text.Encoding.UTF8);
+                string sql_codificado = HttpUtility.UrlEncode(string.Join(";", str_), System.Text.Encoding.UTF8);
 
-                byte[] encbuff = System.Text.Encoding.UTF8.GetBytes(s);
-                string plainstring = Convert.ToBase64String(encbuff);
+                byte[] bytes_sql = System.Text.Encoding.UTF8.GetBytes(sql_codificado);
+                string sql_base64 = Convert.ToBase64String(bytes_sql);
 
-                string str__ = plainstring;
+                string str__ = sql_base64;
 
                 httpClient.DefaultRequestHeaders.Add("ApiKey", "<API_KEY>");
 
-                var content = new StringContent(plainstring, System.Text.Encoding.UTF8, "plain/text");
+                var content = new StringContent(sql_base64, System.Text.Encoding.UTF8, "plain/text");
 
                 var result = httpClient.PostAsync(new Uri(URLUtilizar + "/conexao/RetornaDataset"), content);
 
@@ -600,13 +600,13 @@ namespace MonitoracaoSAT.classes
 
             using (var httpClient = new HttpClient())
             {
-                string s = HttpUtility.UrlEncode(str_, System.Text.Encoding.UTF8);
-                byte[] encbuff = System.Text.Encoding.UTF8.GetBytes(s);
-                string plainstring = Convert.ToBase64String(encbuff);
+                string sql_codificado = HttpUtility.UrlEncode(str_, System.Text.Encoding.UTF8);
+                byte[] bytes_sql = System.Text.Encoding.UTF8.GetBytes(sql_codificado);
+                string sql_base64 = Convert.ToBase64String(bytes_sql);
 
                 httpClient.DefaultRequestHeaders.Add("ApiKey", "<API_KEY>");
 
-                var content = new StringContent(plainstring, System.Text.Encoding.UTF8, "plain/text");
+                var content = new StringContent(sql_base64, System.Text.Encoding.UTF8, "plain/text");
 
                 var result = httpClient.PostAsync(new Uri(URLUtilizar + "/conexao/RetornaUpdate"), content);
                 if (result.Result.StatusCode == HttpStatusCode.OK)
@@ -627,13 +627,13 @@ namespace MonitoracaoSAT.classes
 
             using (var httpClient = new HttpClient())
             {
-                string s = HttpUtility.UrlEncode(string.Join(";", str_), System.Text.Encoding.UTF8);
-                byte[] encbuff = System.Text.Encoding.UTF8.GetBytes(s);
-                string plainstring = Convert.ToBase64String(encbuff);
+                string sql_codificado = HttpUtility.UrlEncode(string.Join(";", str_), System.Text.Encoding.UTF8);
+                byte[] bytes_sql = System.Text.Encoding.UTF8.GetBytes(sql_codificado);
+                string sql_base64 = Convert.ToBase64String(bytes_sql);
 
                 httpClient.DefaultRequestHeaders.Add("ApiKey", "<API_KEY>");
 
-                var content = new StringContent(plainstring, System.Text.Encoding.UTF8, "plain/text");
+                var content = new StringContent(sql_base64, System.Text.Encoding.UTF8, "plain/text");
 
                 var result = httpClient.PostAsync(new Uri(URLUtilizar + "/conexao/RetornaUpdate"), content);
                 if (result.Result.StatusCode == HttpStatusCode.OK)
@@ -654,13 +654,13 @@ namespace MonitoracaoSAT.classes
 
             using (var httpClient = new HttpClient())
             {
-                string s = HttpUtility.UrlEncode(str_, System.Text.Encoding.UTF8);
-                byte[] encbuff = System.Text.Encoding.UTF8.GetBytes(s);
-                string plainstring = Convert.ToBase64String(encbuff);
+                string sql_codificado = HttpUtility.UrlEncode(str_, System.Text.Encoding.UTF8);
+                byte[] bytes_sql = System.Text.Encoding.UTF8.GetBytes(sql_codificado);
+                string sql_base64 = Convert.ToBase64String(bytes_sql);
 
                 httpClient.DefaultRequestHeaders.Add("ApiKey", "<API_KEY>");
 
-                var content = new StringContent(plainstring, System.Text.Encoding.UTF8, "plain/text");
+                var content = new StringContent(sql_base64, System.Text.Encoding.UTF8, "plain/text");
 
                 var result = httpClient.PostAsync(new Uri(URLUtilizar + "/conexao/RetornaScalar"), content);
                 if (result.Result.StatusCode == HttpStatusCode.OK)
@@ -680,12 +680,12 @@ namespace MonitoracaoSAT.classes
             try
             {
                 MemoryStream ms = new MemoryStream(data);
-                Ionic.Zlib.GZipStream ds = new Ionic.Zlib.GZipStream(ms, CompressionMode.Decompress);
+                Ionic.Zlib.GZipStream gzip = new Ionic.Zlib.GZipStream(ms, CompressionMode.Decompress);
 
                 DataSet dataSet = new DataSet();
-                dataSet.ReadXml(ds, XmlReadMode.ReadSchema);
+                dataSet.ReadXml(gzip, XmlReadMode.ReadSchema);
 
-                ds.Close();
+                gzip.Close();
                 ms.Close();
                 return dataSet;
             }

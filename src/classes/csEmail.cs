@@ -28,11 +28,11 @@ namespace MonitoracaoSAT.classes
             set { _smtp = value; }
         }
 
-        private int porta;
+        private int _porta;
         public int Porta
         {
-            get { return porta; }
-            set { porta = value; }
+            get { return _porta; }
+            set { _porta = value; }
         }
 
 

@@ -169,7 +169,7 @@ namespace MonitoracaoSAT.classes
         /// </summary>
         /// <param name="text"> el texto a descencriptar</param>
         /// <returns>the desencripted string</returns>
-        public static string desc_x(this string text)
+        public static string DescriptografarAES(this string text)
         {
             try
             {
@@ -226,36 +226,36 @@ namespace MonitoracaoSAT.classes
         #region DropDownWidth
         public static int DropDownWidth(ComboBox myCombo)
         {
-            int maxLength = 0;
-            int totalCount = 0;
-            Label _temp = new Label();
+            int maiorLargura = 0;
+            int largura = 0;
+            Label rotulo = new Label();
 
             if (myCombo.Items.Count > 0)
             {
                 foreach (object item in myCombo.Items)
                 {
-                    _temp.Text = item.ToString();
-                    totalCount = _temp.PreferredWidth;
-                    if (totalCount > maxLength)
+                    rotulo.Text = item.ToString();
+                    largura = rotulo.PreferredWidth;
+                    if (largura > maiorLargura)
                     {
-                        maxLength = totalCount;
+                        maiorLargura = largura;
                     }
                 }
             }
             else
             {
-                maxLength = myCombo.DropDownWidth;
+                maiorLargura = myCombo.DropDownWidth;
             }
 
             try
             {
-                _temp.Dispose();
+                rotulo.Dispose();
             }
             catch
             {
             }
 
-            return maxLength; // Return The Max Width 
+            return maiorLargura; // Return The Max Width 
         }
         #endregion
         #region dateDiff
@@ -422,11 +422,11 @@ namespace MonitoracaoSAT.classes
 
             // converte determinada string em uma byte array
             ASCIIEncoding encoding = new ASCIIEncoding();
-            byte[] stream = null;
+            byte[] hash = null;
             // codifica a nova string para a criptografada
-            stream = sha1.ComputeHash(encoding.GetBytes(texto));
+            hash = sha1.ComputeHash(encoding.GetBytes(texto));
 
-            for (int i = 0; i < stream.Length; i++) sb.AppendFormat("{0:x2}", stream[i]);
+            for (int i = 0; i < hash.Length; i++) sb.AppendFormat("{0:x2}", hash[i]);
             return sb.ToString().ToUpper();
         }
         #endregion
@@ -549,7 +549,7 @@ namespace MonitoracaoSAT.classes
         public static class MensagensErro
         {
             public static string ErroConexao = "Ocorreu um erro de conexão!\n\nComo resolver?\n\n-Tente Novamente!\n-Verifique se o cabo de rede está conectado.\n-Verifique com seu técnico responsável se a rede de sua empresa está normal.\n-Verifique se a Internet está funcionando normalmente com seu provedor.";
-            public static string DadosAtalizados = "Dados atualizados com sucesso!";
+            public static string DadosAtualizados = "Dados atualizados com sucesso!";
         }
 
     }
