@@ -20,7 +20,6 @@ namespace MonitoracaoSAT
         public bool SelecionarCertificado()
         {
             bool ret;
-            System.Security.Cryptography.X509Certificates.X509Certificate2 x509 = new System.Security.Cryptography.X509Certificates.X509Certificate2();
             System.Security.Cryptography.X509Certificates.X509Store store = new System.Security.Cryptography.X509Certificates.X509Store("MY", System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
 
             store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.OpenExistingOnly);
@@ -40,8 +39,7 @@ namespace MonitoracaoSAT
             }
             else
             {
-                x509 = certificadosEscolhidos[0];
-                oCertificado = x509;
+                oCertificado = certificadosEscolhidos[0];
                 ret = true;
             }
 
@@ -231,9 +229,9 @@ namespace MonitoracaoSAT
 
                         // The clone lets the FileStream close without invalidating the displayed
                         // image.
-                        if (System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa.ToString() + ".jpg")))
+                        if (System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Empresa.ToString() + ".jpg")))
                         {
-                            using (var fs = new System.IO.FileStream(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa.ToString() + ".jpg"), System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                            using (var fs = new System.IO.FileStream(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Empresa.ToString() + ".jpg"), System.IO.FileMode.Open, System.IO.FileAccess.Read))
                             {
                                 var source = new System.Drawing.Bitmap(fs);
                                 pictureBox_imagem.Image = (System.Drawing.Bitmap)source.Clone();
@@ -335,8 +333,6 @@ namespace MonitoracaoSAT
 
                         if (drDll.Length > 0)
                         {
-                            string numeroSAT = drDll[0]["numero"].ToString();
-
                             DataRow[] drSAT = dtEquipSAT.Select("numero = '" + drDll[0]["numero"].ToString() + "'");
 
                             if (drDll.Length > 0)
@@ -422,7 +418,6 @@ namespace MonitoracaoSAT
             // nothing is sent.
             MonitoracaoSAT.classes.monta_nfe note = new MonitoracaoSAT.classes.monta_nfe(Convert.ToInt32(grid_monitoracao.CurrentRow.Cells["nota"].Value), 22, 22, 2, 1);
              string qr_code_cfe = "";
-             long i_update = 0;
 
             MonitoracaoSAT.classes.ConfiguracoesSAT ConfSAT = new MonitoracaoSAT.classes.ConfiguracoesSAT();
             ConfSAT.caixa_padrao = txtCaixaSAT.Text.Trim();
@@ -605,7 +600,7 @@ namespace MonitoracaoSAT
                             // On a device error the sale is marked with status 23 and the device
                             // message. The row is matched by nota, not by pedido as in the success
                             // update.
-                            i_update = ConsultaSQL.RetornaUpdate("UPDATE atividade_economica SET situacao = 23, mensagem = '" + aRetorno[3].Replace("'", "''") + "' WHERE empresa_id = "
+                            ConsultaSQL.RetornaUpdate("UPDATE atividade_economica SET situacao = 23, mensagem = '" + aRetorno[3].Replace("'", "''") + "' WHERE empresa_id = "
                                                     + Empresa.ToString() + " AND nota = " + nfe.Rows[row]["nota"].ToString());
 
 
@@ -703,8 +698,7 @@ namespace MonitoracaoSAT
             // result is fetched from the last session and replaces aRetorno.
             if (cbModeloSAT.Text.StartsWith("EMULADOR") || cbModeloSAT.Text.StartsWith("BEMATECH"))
             {
-                string[] aRetCupomCancelado = SAT.ConsultaUltimaSessao(Convert.ToInt32(aRetorno[0])).Split('|');
-                aRetorno = aRetCupomCancelado;
+                aRetorno = SAT.ConsultaUltimaSessao(Convert.ToInt32(aRetorno[0])).Split('|');
             }
 
             // On success the decoded cancellation XML is in field 6. It is stored with status 22,
@@ -720,10 +714,10 @@ namespace MonitoracaoSAT
 
                 try
                 {
-                    long i_update = ConsultaSQL.RetornaUpdate("UPDATE atividade_economica SET xml_cancelado = '"
+                    ConsultaSQL.RetornaUpdate("UPDATE atividade_economica SET xml_cancelado = '"
                         + cfe_cancelado.Replace("'", "''") + "', situacao = 22  WHERE record_id = " + cupomCancelar.Rows[0]["record_id"].ToString());
 
-                    MonitoracaoSAT.classes.estorno cancela = new MonitoracaoSAT.classes.estorno(CupomAtual);
+                    new MonitoracaoSAT.classes.estorno(CupomAtual);
 
                     btnPesquisar_Click(new object(), new EventArgs());
                 }

@@ -182,10 +182,10 @@ namespace MonitoracaoSAT
                 //carregar a imagem
                 Bitmap image = ajustar_imagem(pesquisar.FileName.Trim());
 
-                image.Save(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa + ".jpg"));
+                image.Save(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, Empresa + ".jpg"));
 
                 //abrir o arquivo que foi salvo
-                using (FileStream fs = new FileStream(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa + ".jpg"), FileMode.Open))
+                using (FileStream fs = new FileStream(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, Empresa + ".jpg"), FileMode.Open))
                 {
                     //carregar o arquivo como imagem
                     pictureBox_imagem.Image = ajustar_imagem(fs);
@@ -208,7 +208,7 @@ namespace MonitoracaoSAT
         private void btnExcluirImagem_Click(object sender, EventArgs e)
         {
             pictureBox_imagem.Image = null;
-            File.Delete(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa + ".jpg"));
+            File.Delete(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, Empresa + ".jpg"));
         }
 
         private void ckImpressaoDireta_CheckedChanged(object sender, EventArgs e)
@@ -341,7 +341,7 @@ namespace MonitoracaoSAT
 
                         VerificaDllSATExiste(uri, arquivoSistema);
 
-                        arquivoSistema = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "zlib.dll");
+                        arquivoSistema = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "zlib.dll");
                         uri = Path.Combine(utilitarios.endereco_servidor, "SAT/DLL/ELGIN/SAT%20Linker/zlib.dll.ZIP");
 
                         VerificaDllSATExiste(uri, arquivoSistema);
@@ -526,11 +526,11 @@ namespace MonitoracaoSAT
                 switch (modelo)
                 {
                     case "0002":
-                        arquivoSistema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "mp2032.dll");
+                        arquivoSistema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mp2032.dll");
                         uri = Path.Combine(endereco_servidor, "SAT/impressoras/bematechMP4200/mp2032.dll.ZIP");
                         VerificaDllSATExiste(uri, arquivoSistema);
 
-                        arquivoSistema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "SiUSBXp.dll");
+                        arquivoSistema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SiUSBXp.dll");
                         uri = Path.Combine(endereco_servidor, "SAT/impressoras/bematechMP4200/SiUSBXp.dll.ZIP");
                         VerificaDllSATExiste(uri, arquivoSistema);
                         break;
@@ -569,7 +569,7 @@ namespace MonitoracaoSAT
 
                         FileStream stream = System.IO.File.Create(Path.Combine(Path.GetDirectoryName(arquivo),
                             Path.GetFileNameWithoutExtension(arquivo)),
-                            (int)buffer.Length);
+                            buffer.Length);
                         stream.Write(buffer, 0, buffer.Length);
 
                         stream.Close();
@@ -670,12 +670,11 @@ namespace MonitoracaoSAT
                     if (File.Exists(System.IO.Path.Combine(caminho, pasta) + ".zip"))
                         File.Delete(System.IO.Path.Combine(caminho, pasta) + ".zip");
 
-                    var di = new DirectoryInfo(System.IO.Path.Combine(new string[] { caminho }));
+                    var di = new DirectoryInfo(caminho);
 
                     bool arquivo_criado = false;
 
-                    var dirTemp = new DirectoryInfo(caminho);
-                    foreach (var fi in dirTemp.GetFiles("*.*", SearchOption.AllDirectories))
+                    foreach (var fi in di.GetFiles("*.*", SearchOption.AllDirectories))
                     {
                         if (fi.Directory.Name == Path.GetFileName(caminho))
                         {
@@ -726,7 +725,7 @@ namespace MonitoracaoSAT
                                 SmtpClient smtp = new SmtpClient(EMailConfig.Smtp); // Smtp
 
                                 //envia o seu login e senha do e-mail, caso exija ou caso queira            
-                                smtp.EnableSsl = EMailConfig.Ssl.ToString().ToLower() == "true" ? true : false;
+                                smtp.EnableSsl = EMailConfig.Ssl;
                                 if (EMailConfig.Porta != 0)
                                     smtp.Port = EMailConfig.Porta;
                                 smtp.Credentials = new NetworkCredential(EMailConfig.Email, EMailConfig.Senha); // Login, Senha

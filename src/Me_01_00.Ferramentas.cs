@@ -186,8 +186,7 @@ namespace MonitoracaoSAT {
                 }
 
                 ComunicacaoSAT cSAT = new ComunicacaoSAT(modelo, txtCodAtivacaoSAT.Text.Trim());
-                string[] aRetorno = new string[0];
-                aRetorno = cSAT.ExtrairLogs().Split('|');
+                string[] aRetorno = cSAT.ExtrairLogs().Split('|');
 
                 if (!Directory.Exists("cfe\\logs")) Directory.CreateDirectory("cfe\\logs");
                 string arquivo = Path.Combine("cfe\\logs", "log do Aparelho " + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt");
@@ -205,7 +204,7 @@ namespace MonitoracaoSAT {
         }
 
         private void btnEstornoManual_Click(object sender, EventArgs e) {
-            estorno f = new estorno( 0 ); 
+            new estorno( 0 );
         }
 
         private void btnAtualizarAssinatura_Click(object sender, EventArgs e) {

@@ -227,7 +227,7 @@ namespace MonitoracaoSAT
         classes.csEmail EMailConfig = new classes.csEmail();
         public int modelo_sat = 0;
         bool nao_atualizar = false;
-        string pastaAt = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "Atualizacao");
+        string pastaAt = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Atualizacao");
         string endereco_servidor = "http://atualizacao.example/";
         public int ConexaoUtilizar = 0;
         private System.ComponentModel.IContainer components = null;
@@ -266,7 +266,7 @@ namespace MonitoracaoSAT
         private void btnPesquisar_Click(object sender, EventArgs e)
         {
             String filtro = "";
-            String periodo = " AND data_emissao between '" + dtInicio.Value.Date + "' AND '" + @dtFim.Value.Date + "'";
+            String periodo = " AND data_emissao between '" + dtInicio.Value.Date + "' AND '" + dtFim.Value.Date + "'";
             String xsit = "";
             String xcampo = txtBusca.Text.Trim().Replace("'", "");
             switch (cbTipoPesquisa.SelectedIndex)
@@ -371,7 +371,7 @@ namespace MonitoracaoSAT
 
         private void rbSituacao_CheckedChanged(object sender, EventArgs e)
         {
-            switch (((RadioButton)(sender)).Name)
+            switch (((RadioButton)sender).Name)
             {
                 case "rbTransmitir":
                     {
@@ -538,7 +538,7 @@ namespace MonitoracaoSAT
             webBrowser.ScriptErrorsSuppressed = true;
             webBrowser.Dock = DockStyle.Fill;
 
-            string caminho = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "temp.xml");
+            string caminho = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "temp.xml");
             StreamWriter tw = new System.IO.StreamWriter(caminho, false, Encoding.UTF8);
             tw.Write(xml);
             tw.Flush();
@@ -645,7 +645,7 @@ namespace MonitoracaoSAT
 
             grid_monitoracao.EndEdit();
 
-            int id = Convert.ToInt32(Convert.ToInt32(grid_monitoracao.CurrentRow.Cells["nota"].Value));
+            int id = Convert.ToInt32(grid_monitoracao.CurrentRow.Cells["nota"].Value);
 
             switch (grid_monitoracao.Columns[e.ColumnIndex].Name)
             {

@@ -189,7 +189,7 @@ namespace MonitoracaoSAT.classes
             int index = 1;
 
             if (parametros.Length > 0)
-                banco_local = (!(index == 1));
+                banco_local = index != 1;
 
             if (index == 1)
             {
@@ -250,16 +250,16 @@ namespace MonitoracaoSAT.classes
                 }
                 catch (NpgsqlException ex)
                 {
-                    if (ex.Message.ToString().Contains("Failed to establish a connection to"))
+                    if (ex.Message.Contains("Failed to establish a connection to"))
                         throw new Exception("Ocorreu um erro de conexão!" + "\n\nComo resolver?\n\n-Tente Novamente!\n-Verifique se o cabo de rede está conectado." +
                         "\n-Verifique com seu técnico responsável se a rede de sua empresa está normal." +
                         "\n-Verifique se a Internet está funcionando normalmente com seu provedor.");
                     else
-                        throw new Exception("ERRO BANCO DE DADOS: " + ex.Message.ToString());
+                        throw new Exception("ERRO BANCO DE DADOS: " + ex.Message);
                 }
                 catch (Exception ex)
                 {
-                    throw new Exception("ERRO RUNTIME: " + ex.Message.ToString());
+                    throw new Exception("ERRO RUNTIME: " + ex.Message);
                 }
                 finally
                 {
@@ -284,7 +284,7 @@ namespace MonitoracaoSAT.classes
                     if (dados == null)
                     {
                         dados = new DataSet();
-                        DataTable dt = dados.Tables.Add("nulo");
+                        dados.Tables.Add("nulo");
                     }
 
                     dados.AcceptChanges();
@@ -327,16 +327,16 @@ namespace MonitoracaoSAT.classes
                 }
                 catch (PostgresException ex)
                 {
-                    if (ex.MessageText.ToString().Contains("Failed to establish a connection to"))
+                    if (ex.MessageText.Contains("Failed to establish a connection to"))
                         throw new Exception("Ocorreu um erro de conexão!" + "\n\nComo resolver?\n\n-Tente Novamente!\n-Verifique se o cabo de rede está conectado." +
                         "\n-Verifique com seu técnico responsável se a rede de sua empresa está normal." +
                         "\n-Verifique se a Internet está funcionando normalmente com seu provedor.");
                     else
-                        throw new Exception("ERRO BANCO DE DADOS: " + ex.Message.ToString());
+                        throw new Exception("ERRO BANCO DE DADOS: " + ex.Message);
                 }
                 catch (Exception ex)
                 {
-                    throw new Exception("ERRO RUNTIME: " + ex.Message.ToString());
+                    throw new Exception("ERRO RUNTIME: " + ex.Message);
                 }
                 finally
                 {
@@ -361,7 +361,7 @@ namespace MonitoracaoSAT.classes
                     if (dados == null)
                     {
                         dados = new DataSet();
-                        DataTable dt = dados.Tables.Add("nulo");
+                        dados.Tables.Add("nulo");
                     }
 
                     dados.AcceptChanges();
@@ -398,9 +398,9 @@ namespace MonitoracaoSAT.classes
                     return Convert.ToInt64(idbCommand.ExecuteScalar());
                 }
                 catch (NpgsqlException ex)
-                { throw new Exception("ERRO BANCO DE DADOS: " + ex.Message.ToString()); }
+                { throw new Exception("ERRO BANCO DE DADOS: " + ex.Message); }
                 catch (Exception ex)
-                { throw new Exception("ERRO RUNTIME: " + ex.Message.ToString()); }
+                { throw new Exception("ERRO RUNTIME: " + ex.Message); }
                 finally
                 {
                     con.Close();
@@ -419,9 +419,6 @@ namespace MonitoracaoSAT.classes
             {
                 con = new NpgsqlConnection(connString);
 
-                long ln_retLinhas = 0;
-                long ln_TotRetLinhas = 0;
-
                 try
                 {
                     if (con.State != ConnectionState.Open)
@@ -432,16 +429,12 @@ namespace MonitoracaoSAT.classes
                     IDbCommand idbCommand = con.CreateCommand();
                     idbCommand.CommandText = str_;
                     idbCommand.CommandType = CommandType.Text;
-                    ln_retLinhas = Convert.ToInt64(idbCommand.ExecuteNonQuery());
-                    ln_TotRetLinhas += ln_retLinhas;
-
-                    return ln_TotRetLinhas;
-
+                    return idbCommand.ExecuteNonQuery();
                 }
                 catch (NpgsqlException ex)
-                { throw new Exception("ERRO BANCO DE DADOS: " + ex.Message.ToString()); }
+                { throw new Exception("ERRO BANCO DE DADOS: " + ex.Message); }
                 catch (Exception ex)
-                { throw new Exception("ERRO RUNTIME: " + ex.Message.ToString()); }
+                { throw new Exception("ERRO RUNTIME: " + ex.Message); }
                 finally
                 {
                     con.Close();
@@ -458,8 +451,7 @@ namespace MonitoracaoSAT.classes
                 {
                     conecta.Timeout = 9000000;
 
-                    long ln_ret = conecta.banco_update(str_);
-                    return ln_ret;
+                    return conecta.banco_update(str_);
                 }
             }
         }
@@ -469,9 +461,6 @@ namespace MonitoracaoSAT.classes
             if (banco_local)
             {
                 con = new NpgsqlConnection(connString);
-
-                long ln_retLinhas = 0;
-                long ln_TotRetLinhas = 0;
 
                 try
                 {
@@ -483,16 +472,12 @@ namespace MonitoracaoSAT.classes
                     IDbCommand idbCommand = con.CreateCommand();
                     idbCommand.CommandText = string.Join(";", str_Consultas);
                     idbCommand.CommandType = CommandType.Text;
-                    ln_retLinhas = Convert.ToInt64(idbCommand.ExecuteNonQuery());
-
-                    ln_TotRetLinhas += ln_retLinhas;
-
-                    return ln_TotRetLinhas;
+                    return idbCommand.ExecuteNonQuery();
                 }
                 catch (NpgsqlException ex)
-                { throw new Exception("ERRO BANCO DE DADOS: " + ex.Message.ToString()); }
+                { throw new Exception("ERRO BANCO DE DADOS: " + ex.Message); }
                 catch (Exception ex)
-                { throw new Exception("ERRO RUNTIME: " + ex.Message.ToString()); }
+                { throw new Exception("ERRO RUNTIME: " + ex.Message); }
                 finally
                 {
                     con.Close();
@@ -509,8 +494,7 @@ namespace MonitoracaoSAT.classes
                 {
                     conecta.Timeout = 9000000;
 
-                    long ln_ret = conecta.banco_update1(str_Consultas.ToArray());
-                    return ln_ret;
+                    return conecta.banco_update1(str_Consultas.ToArray());
                 }
             }
         }
@@ -530,8 +514,6 @@ namespace MonitoracaoSAT.classes
                 byte[] bytes_sql = System.Text.Encoding.UTF8.GetBytes(sql_codificado);
                 string sql_base64 = Convert.ToBase64String(bytes_sql);
 
-                string str__ = sql_base64;
-
                 httpClient.DefaultRequestHeaders.Add("ApiKey", "<API_KEY>");
 
                 var content = new StringContent(sql_base64, System.Text.Encoding.UTF8, "plain/text");
@@ -544,8 +526,7 @@ namespace MonitoracaoSAT.classes
 
                     byte[] decode = Convert.FromBase64String(resultContent);
 
-                    var data1 = decode;
-                    DataSet ds = BytesToDataSet(data1);
+                    DataSet ds = BytesToDataSet(decode);
                     ds.AcceptChanges();
 
                     return ds;
@@ -567,8 +548,6 @@ namespace MonitoracaoSAT.classes
                 byte[] bytes_sql = System.Text.Encoding.UTF8.GetBytes(sql_codificado);
                 string sql_base64 = Convert.ToBase64String(bytes_sql);
 
-                string str__ = sql_base64;
-
                 httpClient.DefaultRequestHeaders.Add("ApiKey", "<API_KEY>");
 
                 var content = new StringContent(sql_base64, System.Text.Encoding.UTF8, "plain/text");
@@ -582,8 +561,7 @@ namespace MonitoracaoSAT.classes
 
                     byte[] decode = Convert.FromBase64String(resultContent);
 
-                    var data1 = decode;
-                    DataSet ds = BytesToDataSet(data1);
+                    DataSet ds = BytesToDataSet(decode);
                     ds.AcceptChanges();
 
                     return ds;

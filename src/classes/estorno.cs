@@ -18,7 +18,6 @@ namespace MonitoracaoSAT.classes
 
             try
             {
-                long ln_ret;
                 bool tem_espelho = false, tem_estorno = false;
                 List<string> arrSQL = new List<string>();
 
@@ -118,7 +117,7 @@ namespace MonitoracaoSAT.classes
                     sql = "UPDATE ordem_servico SET situacao=5 WHERE empresa_id=" + Empresa.ToString() + " AND n_os=" + tbCaixa.Rows[0]["n_os"].ToString();
                     arrSQL.Add(sql);
 
-                    ln_ret = Consulta.RetornaUpdate(arrSQL);
+                    Consulta.RetornaUpdate(arrSQL);
 
                     if (!string.IsNullOrEmpty(erro_estorno))
                         System.Windows.Forms.MessageBox.Show(erro_estorno, "Atenção!", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);

@@ -275,9 +275,9 @@ namespace MonitoracaoSAT.classes
             dtNota.Rows[0]["total"] = Convert.ToDouble(ds.Tables["total"].Rows[0]["vCFe"].ToString().Replace(".", ",")).ToString("n2");
 
             //Logotipo da nota
-            if (System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa.ToString() + ".jpg")))
+            if (System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Empresa.ToString() + ".jpg")))
             {
-                using (FileStream fs = new FileStream(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), Empresa.ToString() + ".jpg"), FileMode.Open, FileAccess.Read))
+                using (FileStream fs = new FileStream(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Empresa.ToString() + ".jpg"), FileMode.Open, FileAccess.Read))
                 using (System.Drawing.Bitmap imagem = new System.Drawing.Bitmap(fs))
                 {
                     dtLogo.Rows.Clear();
@@ -602,15 +602,12 @@ namespace MonitoracaoSAT.classes
 
         public Byte[] CriarQrCode(string codigo)
         {
-            string inTextString = codigo;
-
             //Gerando o QRCode com a biblioteca: http://www.codeproject.com/KB/cs/MessagingToolkit-QRCode.aspx
             MessagingToolkit.QRCode.Codec.QRCodeEncoder encoder = new MessagingToolkit.QRCode.Codec.QRCodeEncoder();
 
-            using (Bitmap bmp = encoder.Encode(inTextString))
+            using (Bitmap bmp = encoder.Encode(codigo))
             {
-                Image imagem = (Image)bmp;
-                return utilitarios.imageToByteArray(imagem);
+                return utilitarios.imageToByteArray(bmp);
             }
         }
 
@@ -619,7 +616,7 @@ namespace MonitoracaoSAT.classes
             List<String> retorno = new List<string>();
             retorno.Add(chave);
             retorno.Add(datahora);
-            retorno.Add(valor.ToString().Replace(".", "").Replace(",", "."));
+            retorno.Add(valor.Replace(".", "").Replace(",", "."));
             retorno.Add(cnpj);
 
             return String.Join("|", retorno);
@@ -627,7 +624,7 @@ namespace MonitoracaoSAT.classes
 
         public string VerificaTamanho(string info, int tamanho_maximo)
         {
-            return (info.Length > tamanho_maximo ? info.Substring(0, tamanho_maximo).ToString() : info);
+            return (info.Length > tamanho_maximo ? info.Substring(0, tamanho_maximo) : info);
         }
 
         private byte[] ImagemParaArrayByte(System.Drawing.Image Imagem)
@@ -642,8 +639,7 @@ namespace MonitoracaoSAT.classes
         private System.Drawing.Image ArrayByteParaImagem(byte[] Array)
         {
             MemoryStream Str = new MemoryStream(Array);
-            System.Drawing.Image imagem = System.Drawing.Image.FromStream(Str);
-            return imagem;
+            return System.Drawing.Image.FromStream(Str);
         }
 
         public static List<string> lista_coluna_itens = new List<string>() { "r_b_icms_per", "r_b_icms_valor", "base_icms", "icms_percentual", "icms", "ipi_percentual", "ipi",

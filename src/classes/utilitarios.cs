@@ -120,8 +120,7 @@ namespace MonitoracaoSAT.classes
         #region Retorna somente números
         public static string RetornaNumeros(this string strNum)
         {
-            string numSomente = string.Join(null, System.Text.RegularExpressions.Regex.Split(strNum, @"[^\d]"));
-            return numSomente; //apenas numeros
+            return string.Join(null, System.Text.RegularExpressions.Regex.Split(strNum, @"[^\d]")); //apenas numeros
         }
 
         #endregion
@@ -334,8 +333,7 @@ namespace MonitoracaoSAT.classes
         public static Image ArrayByteParaImagem(byte[] Array)
         {
             MemoryStream ms = new MemoryStream(Array);
-            Image returnImage = Image.FromStream(ms);
-            return returnImage;
+            return Image.FromStream(ms);
         }
         #endregion
         #region Criptografar
@@ -343,8 +341,7 @@ namespace MonitoracaoSAT.classes
         {
             #region Cripto para o aplicativo
 
-            byte[] texto_bytes = {0};
-            texto_bytes = new UTF8Encoding().GetBytes(texto);
+            byte[] texto_bytes = new UTF8Encoding().GetBytes(texto);
             TripleDESCryptoServiceProvider objcrip = new TripleDESCryptoServiceProvider();
             MD5CryptoServiceProvider objmd5 = new MD5CryptoServiceProvider();
             byte[] byte_hash;
@@ -422,9 +419,8 @@ namespace MonitoracaoSAT.classes
 
             // converte determinada string em uma byte array
             ASCIIEncoding encoding = new ASCIIEncoding();
-            byte[] hash = null;
             // codifica a nova string para a criptografada
-            hash = sha1.ComputeHash(encoding.GetBytes(texto));
+            byte[] hash = sha1.ComputeHash(encoding.GetBytes(texto));
 
             for (int i = 0; i < hash.Length; i++) sb.AppendFormat("{0:x2}", hash[i]);
             return sb.ToString().ToUpper();
