@@ -417,7 +417,7 @@ namespace MonitoracaoSAT
             // This requires a current grid row. With no row selected, CurrentRow is null and
             // nothing is sent.
             MonitoracaoSAT.classes.monta_nfe note = new MonitoracaoSAT.classes.monta_nfe(Convert.ToInt32(grid_monitoracao.CurrentRow.Cells["nota"].Value), 22, 22, 2, 1);
-             string qr_code_cfe = "";
+             string xml_cfe_emitido = "";
 
             MonitoracaoSAT.classes.ConfiguracoesSAT ConfSAT = new MonitoracaoSAT.classes.ConfiguracoesSAT();
             ConfSAT.caixa_padrao = txtCaixaSAT.Text.Trim();
@@ -462,9 +462,9 @@ namespace MonitoracaoSAT
                             // The decoded XML is reused for the saved file, the database update
                             // and printing. Later rows overwrite it, so each row uses only the
                             // value set in its own pass.
-                            qr_code_cfe = MonitoracaoSAT.classes.utilitarios.Base64Decode(aRetorno[6]);
+                            xml_cfe_emitido = MonitoracaoSAT.classes.utilitarios.Base64Decode(aRetorno[6]);
                             DataSet dsCFe = new DataSet();
-                            System.Xml.XmlTextReader xmlT = new System.Xml.XmlTextReader(new System.IO.StringReader(qr_code_cfe));
+                            System.Xml.XmlTextReader xmlT = new System.Xml.XmlTextReader(new System.IO.StringReader(xml_cfe_emitido));
                             dsCFe.ReadXml(xmlT);
 
                             // The receipt Id read here names the saved XML file. If the "infCFe"
@@ -483,7 +483,7 @@ namespace MonitoracaoSAT
                                     System.IO.Directory.CreateDirectory(path);
 
                                 System.IO.StreamWriter sw = System.IO.File.CreateText(System.IO.Path.Combine(path, cfeId + ".xml"));
-                                sw.Write(qr_code_cfe);
+                                sw.Write(xml_cfe_emitido);
                                 sw.Close();
 
                                 if (!System.IO.Directory.Exists(@"cfe\logs"))
@@ -524,7 +524,7 @@ namespace MonitoracaoSAT
                                 // the sale and sets status 21. Rows with status 21 are the ones
                                 // the search and cancellation queries select, so this write is
                                 // what makes the receipt cancellable.
-                                listaSqlCupom.Add("UPDATE atividade_economica SET xml = '" + qr_code_cfe.Replace("'", "''") + "', situacao = 21, nota = " + numeroCFe.ToString() + ", mensagem = '" + (aRetorno[0] + "-" + aRetorno[3]).Replace("'", "''") + "' WHERE empresa_id = " + Empresa.ToString() + " AND pedido = " + pedidoCupom.ToString());
+                                listaSqlCupom.Add("UPDATE atividade_economica SET xml = '" + xml_cfe_emitido.Replace("'", "''") + "', situacao = 21, nota = " + numeroCFe.ToString() + ", mensagem = '" + (aRetorno[0] + "-" + aRetorno[3]).Replace("'", "''") + "' WHERE empresa_id = " + Empresa.ToString() + " AND pedido = " + pedidoCupom.ToString());
 
 
                                 // This copies the receipt number into the matching cash movement
@@ -566,15 +566,15 @@ namespace MonitoracaoSAT
                                             {
                                                 // With no printer name, the report opens on screen
                                                 // instead of printing.
-                                                MonitoracaoSAT.classes.relatorios_crystal.AbreTela(note.MontaDanfeCFe(qr_code_cfe, 0));
+                                                MonitoracaoSAT.classes.relatorios_crystal.AbreTela(note.MontaDanfeCFe(xml_cfe_emitido, 0));
                                             }
                                             else
                                             {
                                                 
                                                 // The report is built from note, which was created
-                                                // from the grid's current row, while qr_code_cfe
+                                                // from the grid's current row, while xml_cfe_emitido
                                                 // comes from this loop's sale.
-                                                CrystalDecisions.CrystalReports.Engine.ReportClass rc = (CrystalDecisions.CrystalReports.Engine.ReportClass)note.MontaDanfeCFe(qr_code_cfe, 0);
+                                                CrystalDecisions.CrystalReports.Engine.ReportClass rc = (CrystalDecisions.CrystalReports.Engine.ReportClass)note.MontaDanfeCFe(xml_cfe_emitido, 0);
 
                                                     rc.PrintOptions.PrinterName = cbImpressoras.Text;
                                                     rc.PrintToPrinter(1, false, 0, 0);
@@ -583,9 +583,9 @@ namespace MonitoracaoSAT
 
                                         case "0002":
                                             // The form is shown and then hidden immediately.
-                                            // Printing is presumably triggered by its own load
+                                            // Printing is triggered by its own load
                                             // logic; the window is not meant to stay visible.
-                                            Me_01_10 printCupom = new Me_01_10(qr_code_cfe);
+                                            Me_01_10 printCupom = new Me_01_10(xml_cfe_emitido);
                                             printCupom.Show();
                                             printCupom.Hide();
                                             break;
@@ -629,10 +629,10 @@ namespace MonitoracaoSAT
                     aRetorno = SAT.TestarHomologacao(XMLCFe).Split('|');
                     if (aRetorno[1] == "09000" || aRetorno[2].Contains("Emitido com sucesso") || aRetorno[3].Contains("Emitido com sucesso"))
                     {
-                        qr_code_cfe = MonitoracaoSAT.classes.utilitarios.Base64Decode(aRetorno[5]);
+                        xml_cfe_emitido = MonitoracaoSAT.classes.utilitarios.Base64Decode(aRetorno[5]);
 
                         DataSet dsCFe = new DataSet();
-                        System.Xml.XmlTextReader xmlT = new System.Xml.XmlTextReader(new System.IO.StringReader(qr_code_cfe));
+                        System.Xml.XmlTextReader xmlT = new System.Xml.XmlTextReader(new System.IO.StringReader(xml_cfe_emitido));
                         dsCFe.ReadXml(xmlT);
 
                         string cfe_assinaturaqrcode = "";

@@ -344,21 +344,21 @@ namespace MonitoracaoSAT.classes
             byte[] texto_bytes = new UTF8Encoding().GetBytes(texto);
             TripleDESCryptoServiceProvider objcrip = new TripleDESCryptoServiceProvider();
             MD5CryptoServiceProvider objmd5 = new MD5CryptoServiceProvider();
-            byte[] byte_hash;
+            byte[] cifrado;
             objcrip.Key = objmd5.ComputeHash(bIV);
             objcrip.Mode = CipherMode.ECB; //CBC, CFB
             objcrip.Padding = PaddingMode.PKCS7;// PKCS7, Zeros, Ansix, ISO10126, None
             try
             {
                 ICryptoTransform criptografia = objcrip.CreateEncryptor();
-                byte_hash = criptografia.TransformFinalBlock(texto_bytes, 0, texto_bytes.Length);
+                cifrado = criptografia.TransformFinalBlock(texto_bytes, 0, texto_bytes.Length);
             }
             finally
             {
                 objcrip.Clear();
                 objmd5.Clear();
             }
-            return Convert.ToBase64String(byte_hash);
+            return Convert.ToBase64String(cifrado);
             #endregion
         }
 
@@ -369,18 +369,18 @@ namespace MonitoracaoSAT.classes
 
             TripleDESCryptoServiceProvider objcrip = new TripleDESCryptoServiceProvider();
             MD5CryptoServiceProvider objmd5 = new MD5CryptoServiceProvider();
-            byte[] byte_hash;
+            byte[] cifrado;
             byte[] resultado;
             objcrip.Key = objmd5.ComputeHash(bIV);
             objcrip.Mode = CipherMode.ECB; //CBC, CFB
             objcrip.Padding = PaddingMode.PKCS7; //PKCS7, Zeros, Ansix, ISO10126, None
 
-            byte_hash = Convert.FromBase64String(texto);
+            cifrado = Convert.FromBase64String(texto);
 
             try
             {
                 ICryptoTransform criptografia = objcrip.CreateDecryptor();
-                resultado = criptografia.TransformFinalBlock(byte_hash, 0, byte_hash.Length);
+                resultado = criptografia.TransformFinalBlock(cifrado, 0, cifrado.Length);
             }
             finally
             {
